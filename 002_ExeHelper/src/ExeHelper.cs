@@ -109,7 +109,7 @@ namespace ExeHelper
 					KillProcess(Paths.Admin);
 					break;
 				case STATUS_TYPE.CLOSE_START:
-					KillProcess(Paths.Admin);
+					KillProcess(Paths.Start);
 					break;
 				case STATUS_TYPE.UPDATE_APPLICATION:
 					KillProcess(Paths.Sunshine);

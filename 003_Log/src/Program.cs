@@ -332,7 +332,7 @@ namespace Log
                         }
                     }
 
-                    ExeHelper.ExeHelper.Status(STATUS_TYPE.ClosingApps);                    
+                    ExeHelper.ExeHelper.Status(STATUS_TYPE.RESTART_APPLICATION);                    
                 }
             }
             catch (Exception ex)
@@ -354,10 +354,10 @@ namespace Log
                 // The kiosk app is put into the Updating status before the download starts.
                 // ResetOS is set only after DownloadUpdate reports success. A failed download
                 // leaves the app in Updating until something else changes the status.
-                ExeHelper.ExeHelper.Status(STATUS_TYPE.Updating);
+                ExeHelper.ExeHelper.Status(STATUS_TYPE.UPDATE_APPLICATION);
 
                 if (AutoUpdater.DownloadUpdate(args))
-                    ExeHelper.ExeHelper.Status(STATUS_TYPE.ResetOS);
+                    ExeHelper.ExeHelper.Status(STATUS_TYPE.RESTART_OS);
             }
         }
 

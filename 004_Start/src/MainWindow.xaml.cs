@@ -234,7 +234,7 @@ namespace Start
             // after start; later ticks keep counting but send nothing.
             if (Counter == 5)
             {
-                ExeHelper.ExeHelper.Status(STATUS_TYPE.WINDOW_LOADED, "");
+                ExeHelper.ExeHelper.Status(STATUS_TYPE.START_APPLICATION, "");
             }
         }
 

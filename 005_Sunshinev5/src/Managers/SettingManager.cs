@@ -47,7 +47,7 @@ namespace Sunshine_v5.Managers
                             Pages.Vertical.MainWindow.Default();
                         else
                             Pages.Horizontal.MainWindow.Default();
-                        ExeHelper.ExeHelper.Status(STATUS_TYPE.RESTART, "");
+                        ExeHelper.ExeHelper.Status(STATUS_TYPE.RESTART_APPLICATION, "");
                         break;
 
                     case SETTING_STATUS_TYPE.QUIT:
@@ -56,7 +56,7 @@ namespace Sunshine_v5.Managers
                             Pages.Vertical.MainWindow.Default();
                         else
                             Pages.Horizontal.MainWindow.Default();
-                        ExeHelper.ExeHelper.Status(STATUS_TYPE.QUIT, "");
+                        ExeHelper.ExeHelper.Status(STATUS_TYPE.QUIT_APPLICATION, "");
                         break;
 
                     case SETTING_STATUS_TYPE.HOME:
