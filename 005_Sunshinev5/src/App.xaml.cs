@@ -1,4 +1,3 @@
-using Solid.Arduino.Firmata;
 using Sunshine_v5.Models;
 using Sunshine_v5.Statics;
 using System;
