@@ -270,6 +270,17 @@ namespace Start
         public string CaSizes { get; set; }
         public string IrSizes { get; set; }
         public string Sch4Sizes { get; set; }
+        /// <summary>
+        /// Gateway provider per product ("1" or "2", read as an int by the kiosk) and the FreeOne
+        /// campaign switch ("1" shows the discount button).
+        /// </summary>
+        public string Funny_Gateway_Type { get; set; }
+        public string Bio_Gateway_Type { get; set; }
+        public string Phone_Gateway_Type { get; set; }
+        public string Fotoroll_Gateway_Type { get; set; }
+        public string Filmark_Gateway_Type { get; set; }
+        public string Postcard_Gateway_Type { get; set; }
+        public string FreeOneCampain { get; set; }
     
         /// <summary>
         /// Navigation collections are virtual to allow lazy loading, so reading them after the

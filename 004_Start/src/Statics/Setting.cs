@@ -60,8 +60,8 @@ namespace Start.Statics
                         { continue; }
 
                         // TB_DEVICE has sDevice, so this also rewrites the key that MainWindow
-                        // checks at start-up.
-                        Data["AYARLAR"][propertyInfo.Name] = (propertyInfo.GetValue(device).ToString());
+                        // checks at start-up. A NULL column is written as an empty value.
+                        Data["AYARLAR"][propertyInfo.Name] = (propertyInfo.GetValue(device)?.ToString() ?? string.Empty);
                     }
 
                     // Only the first group match is used, so a device with several groups gets one
