@@ -1,4 +1,4 @@
-namespace Start.Utilities
+namespace Sunshine_v5.Utilities
 {
     public class KeyValue
     {
