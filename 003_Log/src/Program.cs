@@ -2,6 +2,7 @@ using AutoUpdaterDotNET;
 using Const;
 using ExeHelper;
 using System;
+using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
 using System.Diagnostics;
@@ -40,6 +41,11 @@ namespace Log
         public static Int32 DeviceId { get; set; }
         static void Main(string[] args)
         {
+            // Log.exe.config may point the database and the version file at another server; the
+            // defaults in Paths stay otherwise.
+            Paths.ConnectionVelvalinDB = ConfigurationManager.ConnectionStrings["ConnectionVelvalinDB"]?.ConnectionString ?? Paths.ConnectionVelvalinDB;
+            Paths.SunhineVersionXML = ConfigurationManager.AppSettings["SunhineVersionXML"] ?? Paths.SunhineVersionXML;
+
             // The kiosk app is launched only when it is not already running, so starting this
             // service a second time does not open a second copy.
             if (!ExeHelper.ExeHelper.IsProcessRunning(Paths.Sunshine))

@@ -1,0 +1,174 @@
+using Const;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+
+namespace Kiosk.Tests
+{
+    /// <summary>
+    /// One kiosk as Log.exe sees it, in a temporary folder: a fresh database in the SQL Server
+    /// stand-in on a free loopback port, a program folder with Log.exe and its Log.exe.config
+    /// pointing at it, a HOME whose AppData holds the kiosk's logs, and the shutdown stand-in first
+    /// on PATH. A copy of this machine's sleep, named Sunshine-v5, stands in for the running kiosk.
+    /// </summary>
+    public sealed class KioskHost : IDisposable
+    {
+        public static readonly string Root = FindRoot();
+        public readonly string Dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "kiosk-" + Path.GetRandomFileName())).FullName;
+        public string ProgramDir => Path.Combine(Dir, "program");
+        public string AppData => Path.Combine(Dir, "home", ".config", "Jalrafen");
+        public string ShutdownLog => Path.Combine(Dir, "shutdown.log");
+        public readonly int VersionPort = FreePort();
+        readonly int dbPort = FreePort();
+        readonly Process server;
+        readonly List<Process> fakes = new List<Process>();
+
+        public KioskHost()
+        {
+            server = Start("mono", Quote(Path.Combine(Root, "build", "SqlServer.exe")) + " --port " + dbPort + " --db " + Quote(Path.Combine(Dir, "db.sqlite"))
+                + " --schema " + Quote(Path.Combine(Root, "database", "DB_VELVALIN.sql")), Root, null);
+            for (int i = 0; i < 150 && !Listening(dbPort); i++)
+                Thread.Sleep(100);
+
+            Directory.CreateDirectory(ProgramDir);
+            foreach (var file in new[] { "Log.exe", "Const.dll", "ExeHelper.dll", "AutoUpdater.NET.dll" })
+                File.Copy(Path.Combine(Root, "build", file), Path.Combine(ProgramDir, file));
+            File.WriteAllText(Path.Combine(ProgramDir, "Log.exe.config"), "<?xml version=\"1.0\"?><configuration><connectionStrings>"
+                + "<add name=\"ConnectionVelvalinDB\" connectionString=\"" + ConnectionString + "\" /></connectionStrings><appSettings>"
+                + "<add key=\"SunhineVersionXML\" value=\"http://127.0.0.1:" + VersionPort + "/version.xml\" /></appSettings></configuration>");
+            Fake("Sunshine-v5");
+        }
+
+        public string ConnectionString => "Data Source=127.0.0.1," + dbPort + ";Initial Catalog=DB_VELVALIN;User ID=kiosk;Password=kiosk;Connection Timeout=15;Pooling=false";
+
+        /// <summary>Writes a log file under the kiosk's AppData, in the folder that Paths names.</summary>
+        public void Seed(string pathsFolder, string fileName, params string[] lines)
+        {
+            string folder = Path.Combine(AppData, pathsFolder.Substring(Paths.AppDataPath.Length + 1));
+            Directory.CreateDirectory(folder);
+            File.WriteAllLines(Path.Combine(folder, fileName), lines);
+        }
+
+        public DataTable Query(string sql, params object[] args)
+        {
+            using (var conn = new SqlConnection(ConnectionString))
+            using (var adapter = new SqlDataAdapter(sql, conn))
+            {
+                for (int i = 0; i < args.Length; i++)
+                    adapter.SelectCommand.Parameters.AddWithValue("@p" + i, args[i]);
+                var table = new DataTable();
+                adapter.Fill(table);
+                return table;
+            }
+        }
+
+        public void Execute(string sql, params object[] args)
+        {
+            using (var conn = new SqlConnection(ConnectionString))
+            using (var cmd = new SqlCommand(sql, conn))
+            {
+                for (int i = 0; i < args.Length; i++)
+                    cmd.Parameters.AddWithValue("@p" + i, args[i]);
+                conn.Open();
+                cmd.ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>A copy of sleep under the given process name, running in the program folder.</summary>
+        public Process Fake(string name)
+        {
+            string file = Path.Combine(ProgramDir, name);
+            File.Copy("/bin/sleep", file, true);
+            Start("chmod", "+x " + Quote(file), ProgramDir, null).WaitForExit();
+            var process = Start(file, "120", ProgramDir, null);
+            fakes.Add(process);
+            return process;
+        }
+
+        /// <summary>
+        /// Runs "mono Log.exe deviceId" in the program folder, as the kiosk does, until done()
+        /// holds for its output so far (or 40 seconds pass), then ends it with a line on standard input.
+        /// </summary>
+        public string RunLog(int deviceId, Func<string, bool> done)
+        {
+            var output = new StringBuilder();
+            var env = new Dictionary<string, string>
+            {
+                ["HOME"] = Path.Combine(Dir, "home"),
+                ["XDG_CONFIG_HOME"] = Path.Combine(Dir, "home", ".config"),
+                ["TMPDIR"] = Dir,
+                ["SHUTDOWN_LOG"] = ShutdownLog,
+                ["PATH"] = Path.Combine(Root, "stubs", "shutdown") + ":" + Environment.GetEnvironmentVariable("PATH"),
+            };
+            using (var log = Start("mono", "Log.exe " + deviceId, ProgramDir, env))
+            {
+                log.OutputDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
+                log.BeginOutputReadLine();
+                var watch = Stopwatch.StartNew();
+                while (!Holds(done, output) && watch.Elapsed.TotalSeconds < 40)
+                    Thread.Sleep(200);
+                Thread.Sleep(300);
+                log.StandardInput.WriteLine();
+                if (!log.WaitForExit(10000))
+                    log.Kill();
+            }
+            lock (output) return output.ToString();
+        }
+
+        static bool Holds(Func<string, bool> done, StringBuilder output)
+        {
+            string text;
+            lock (output) text = output.ToString();
+            try { return done(text); }
+            catch (SqlException) { return false; }
+        }
+
+        public void Dispose()
+        {
+            foreach (var process in fakes.Append(server))
+                try { if (!process.HasExited) process.Kill(); } catch (InvalidOperationException) { }
+        }
+
+        static Process Start(string file, string args, string dir, Dictionary<string, string> env)
+        {
+            var info = new ProcessStartInfo(file, args) { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = env != null };
+            if (env != null)
+                foreach (var pair in env)
+                    info.EnvironmentVariables[pair.Key] = pair.Value;
+            return Process.Start(info);
+        }
+
+        static string Quote(string path) => "\"" + path + "\"";
+
+        static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        static bool Listening(int port)
+        {
+            try { using (var client = new TcpClient()) { client.Connect(IPAddress.Loopback, port); return true; } }
+            catch (SocketException) { return false; }
+        }
+
+        static string FindRoot()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "Kiosk.sln")))
+                dir = Path.GetDirectoryName(dir);
+            return dir;
+        }
+    }
+}

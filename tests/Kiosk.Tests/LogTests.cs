@@ -1,0 +1,205 @@
+using Const;
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Threading;
+using Xunit;
+
+namespace Kiosk.Tests
+{
+    /// <summary>
+    /// Each test runs Log.exe as the kiosk does, against a fresh database in the stand-in, and
+    /// checks what reached the database or what was run.
+    /// </summary>
+    public class LogTests
+    {
+        const int Device = 7;
+
+        static int Count(KioskHost kiosk, string table) => Convert.ToInt32(kiosk.Query("SELECT COUNT(*) FROM " + table + " WHERE iDeviceID = @p0", Device).Rows[0][0]);
+
+        [Theory]
+        [InlineData(nameof(Paths.LogValidatorAccountingFolder), "10;EUR;1;1765600000", "TB_LOG_ACCOUNTING_MONEY", "iPrice=10|sCurrency=EUR|iSelectedMenu=1|UnixTime=1765600000")]
+        [InlineData(nameof(Paths.LogBarcodeAccountingFolder), "B123;2;1765600000", "TB_LOG_ACCOUNTING_BARCODE", "sCode=B123|iSelectedMenu=2|UnixTime=1765600000")]
+        [InlineData(nameof(Paths.LogCreditCardAccountingFolder), "25;TRY;3;4355****1234;T01;B02;S03;A04;20261213;1200;R05;M06;Q07;SALE;1765600000", "TB_LOG_ACCOUNTING_CREDIT_CARD",
+            "iPrice=25|sCurrency=TRY|iSelectedMenu=3|sCardNo=4355****1234|sTerminalId=T01|sBatchNo=B02|StanNo=S03|AuthorizationCode=A04|Date=20261213|Time=1200|ReferanceNo=R05|MerchantId=M06|AcquirerId=Q07|PaymentType=SALE|UnixTime=1765600000")]
+        [InlineData(nameof(Paths.LogGatewayAccountingFolder), "G456;4;1765600000", "TB_LOG_ACCOUNTING_GATEWAY", "sCode=G456|iSelectedMenu=4|UnixTime=1765600000")]
+        [InlineData(nameof(Paths.LogFreepassAccountingFolder), "5;FREE1;1765600000", "TB_LOG_ACCOUNTING_FREEPASS", "iSelectedMenu=5|Freepass=FREE1|UnixTime=1765600000")]
+        [InlineData(nameof(Paths.LogCampainFolder), "C789;6;1765600000", "TB_LOG_ACCOUNTING_CAMPAIN", "sCode=C789|iSelectedMenu=6|UnixTime=1765600000")]
+        [InlineData(nameof(Paths.LogMenuBiometricCountryUsageFolder), "TR;1765600000", "TB_LOG_BIOMETRIC_COUNTRY_USAGE", "Country=TR|UnixTime=1765600000")]
+        public void Accounting_log_line_is_uploaded(string folder, string line, string table, string expected)
+        {
+            using (var kiosk = new KioskHost())
+            {
+                kiosk.Seed((string)typeof(Paths).GetProperty(folder).GetValue(null), "2026-12-13.txt", line);
+
+                kiosk.RunLog(Device, o => Count(kiosk, table) > 0);
+
+                var rows = kiosk.Query("SELECT * FROM " + table + " WHERE iDeviceID = @p0", Device).Rows;
+                Assert.Equal(1, rows.Count);
+                foreach (var pair in expected.Split('|'))
+                    Assert.Equal(pair.Split('=')[1], Convert.ToString(rows[0][pair.Split('=')[0]]));
+            }
+        }
+
+        [Fact]
+        public void Remaining_paper_is_the_last_line_of_the_newest_file()
+        {
+            using (var kiosk = new KioskHost())
+            {
+                kiosk.Seed(Paths.LogPrinterRemainPaperFolder, "new.txt", "420;2026-12-13", "412;2026-12-13");
+                kiosk.Seed(Paths.LogPrinterRemainPaperFolder, "old.txt", "500;2026-12-12");
+                File.SetLastWriteTime(Path.Combine(kiosk.AppData, "Logs-v5/Printer/Remain/old.txt"), DateTime.Now.AddDays(-1));
+
+                kiosk.RunLog(Device, o => Count(kiosk, "TB_LOG_REMAINING_PAPER") > 0);
+
+                Assert.Equal(412, Convert.ToInt32(kiosk.Query("SELECT iPaperCount FROM TB_LOG_REMAINING_PAPER WHERE iDeviceID = @p0", Device).Rows[0][0]));
+            }
+        }
+
+        static int AddDevice(KioskHost kiosk, string column)
+        {
+            kiosk.Execute("INSERT INTO TB_DEVICE (sDevice" + (column == null ? "" : ", " + column) + ") VALUES (@p0" + (column == null ? "" : ", 1") + ")", "KIOSK-1");
+            return Convert.ToInt32(kiosk.Query("SELECT iID FROM TB_DEVICE WHERE sDevice = @p0", "KIOSK-1").Rows[0][0]);
+        }
+
+        [Fact]
+        public void OS_restart_request_is_accepted_then_the_machine_restarts()
+        {
+            using (var kiosk = new KioskHost())
+            {
+                int id = AddDevice(kiosk, "isRestart");
+
+                kiosk.RunLog(id, o => File.Exists(kiosk.ShutdownLog));
+
+                Assert.Equal(0, Convert.ToInt32(kiosk.Query("SELECT isRestart FROM TB_DEVICE WHERE iID = @p0", id).Rows[0][0]));
+                Assert.Equal("/r", File.ReadAllText(kiosk.ShutdownLog).Trim());
+            }
+        }
+
+        [Fact]
+        public void App_restart_request_is_accepted_then_Start_runs_and_the_kiosk_closes()
+        {
+            using (var kiosk = new KioskHost())
+            {
+                int id = AddDevice(kiosk, "isExeRestart");
+                // Start.exe here is a script that leaves a mark when it is run.
+                string start = Path.Combine(kiosk.ProgramDir, "Start.exe");
+                File.WriteAllText(start, "#!/bin/sh\ntouch started\n");
+                Process.Start("chmod", "+x " + start).WaitForExit();
+                var sunshine = Process.GetProcessesByName("Sunshine-v5")[0];
+
+                kiosk.RunLog(id, o => File.Exists(Path.Combine(kiosk.ProgramDir, "started")) && sunshine.HasExited);
+
+                Assert.Equal(0, Convert.ToInt32(kiosk.Query("SELECT isExeRestart FROM TB_DEVICE WHERE iID = @p0", id).Rows[0][0]));
+                Assert.True(File.Exists(Path.Combine(kiosk.ProgramDir, "started")));
+                Assert.True(sunshine.HasExited);
+            }
+        }
+
+        [Fact]
+        public void Last_seen_and_version_are_reported_while_the_kiosk_runs()
+        {
+            using (var kiosk = new KioskHost())
+            {
+                int id = AddDevice(kiosk, null);
+                // Any file with a version resource serves as Sunshine-v5.exe for the version report.
+                File.Copy(Path.Combine(kiosk.ProgramDir, "Const.dll"), Path.Combine(kiosk.ProgramDir, "Sunshine-v5.exe"));
+
+                kiosk.RunLog(id, o => o.Contains("UPDATE: Version"));
+
+                var device = kiosk.Query("SELECT dLastUpdate, sVersion FROM TB_DEVICE WHERE iID = @p0", id).Rows[0];
+                Assert.NotEqual(DBNull.Value, device["dLastUpdate"]);
+                Assert.Equal("5.0.0.0", device["sVersion"]);
+            }
+        }
+
+        [Fact]
+        public void Newer_version_stops_the_kiosk_downloads_and_starts_the_update_then_restarts_the_machine()
+        {
+            using (var kiosk = new KioskHost())
+            using (var http = new HttpListener())
+            {
+                http.Prefixes.Add("http://127.0.0.1:" + kiosk.VersionPort + "/");
+                http.Start();
+                string requested = "";
+                new Thread(() =>
+                {
+                    while (http.IsListening)
+                    {
+                        try
+                        {
+                            var context = http.GetContext();
+                            requested += context.Request.Url.AbsolutePath + " ";
+                            // The "installer" is this machine's C# compiler, which only prints its usage when started.
+                            byte[] body = context.Request.Url.AbsolutePath == "/version.xml"
+                                ? Encoding.UTF8.GetBytes("<item><version>5.0.0.1</version><url>update.exe</url></item>")
+                                : File.ReadAllBytes(Path.Combine(Path.GetDirectoryName(typeof(object).Assembly.Location), "mcs.exe"));
+                            context.Response.OutputStream.Write(body, 0, body.Length);
+                            context.Response.Close();
+                        }
+                        catch (HttpListenerException) { }
+                    }
+                }) { IsBackground = true }.Start();
+                var sunshine = Process.GetProcessesByName("Sunshine-v5")[0];
+
+                kiosk.RunLog(Device, o => File.Exists(kiosk.ShutdownLog));
+
+                Assert.Equal("/version.xml /update.exe ", requested);
+                Assert.True(File.Exists(Path.Combine(kiosk.Dir, "update.exe")));
+                Assert.True(sunshine.HasExited);
+                Assert.Equal("/r /t 10", File.ReadAllText(kiosk.ShutdownLog).Trim());
+            }
+        }
+
+        [Fact]
+        public void Failed_upload_is_reported_to_the_database()
+        {
+            using (var kiosk = new KioskHost())
+            {
+                kiosk.Seed(Paths.LogValidatorAccountingFolder, "2026-12-13.txt", "ten;EUR;1;1765600000");
+
+                kiosk.RunLog(Device, o => kiosk.Query("SELECT * FROM TB_ERROR_LOG").Rows.Count > 0);
+
+                var error = kiosk.Query("SELECT DeviceId, Text FROM TB_ERROR_LOG").Rows[0];
+                Assert.Equal(Device, Convert.ToInt32(error["DeviceId"]));
+                Assert.StartsWith("ValidatorTimerCallback:", (string)error["Text"]);
+                Assert.Equal(0, Count(kiosk, "TB_LOG_ACCOUNTING_MONEY"));
+            }
+        }
+
+        [Fact]
+        public void Lines_already_uploaded_are_not_sent_again()
+        {
+            using (var kiosk = new KioskHost())
+            {
+                kiosk.Execute("INSERT INTO TB_LOG_ACCOUNTING_BARCODE (iDeviceID, iSelectedMenu, sCode, UnixTime, dInsertDate) VALUES (@p0, 1, 'OLD', 1765600100, @p1)", Device, DateTime.Now);
+                kiosk.Seed(Paths.LogBarcodeAccountingFolder, "2026-12-13.txt", "A;1;1765600000", "B;1;1765600100", "C;1;1765600200");
+
+                kiosk.RunLog(Device, o => o.Contains("UPDATE: Barcode Accounting"));
+
+                var rows = kiosk.Query("SELECT sCode FROM TB_LOG_ACCOUNTING_BARCODE WHERE iDeviceID = @p0 ORDER BY UnixTime", Device).Rows;
+                Assert.Equal(2, rows.Count);
+                Assert.Equal("C", rows[1][0]);
+            }
+        }
+
+        [Fact]
+        public void Lines_with_too_few_fields_are_skipped()
+        {
+            using (var kiosk = new KioskHost())
+            {
+                kiosk.Seed(Paths.LogCreditCardAccountingFolder, "2026-12-13.txt",
+                    "25;TRY;3;4355****1234;T01;B02;S03;A04;20261213;1200;R05;M06;Q07;1765600000",
+                    "30;TRY;3;4355****1234;T01;B02;S03;A04;20261213;1200;R05;M06;Q07;SALE;1765600100");
+
+                kiosk.RunLog(Device, o => o.Contains("UPDATE: Credit Card Accounting"));
+
+                var rows = kiosk.Query("SELECT iPrice FROM TB_LOG_ACCOUNTING_CREDIT_CARD WHERE iDeviceID = @p0", Device).Rows;
+                Assert.Equal(1, rows.Count);
+                Assert.Equal(30, Convert.ToInt32(rows[0][0]));
+            }
+        }
+    }
+}
