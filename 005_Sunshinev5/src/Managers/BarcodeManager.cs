@@ -85,11 +85,13 @@ namespace Sunshine_v5.Managers
                         break;
                     case BARCODE_STATUS_TYPE.CHECKING:
                         // The page is disabled while a code is checked. Payment types other than
-                        // BARCODE and GATEWAY leave it disabled.
+                        // BARCODE, FREEPASS (the freepass code passes the barcode check) and
+                        // GATEWAY leave it disabled.
                         PageEnable = false;
                         Title = LanguageManager.Instance.SelectedLanguage.Context.CheckingBarcode;
                         switch (PaymentManager.Instance.SelectedPayment.Type)
                         {
+                            case PAYMENT_TYPE.FREEPASS:
                             case PAYMENT_TYPE.BARCODE:
                                 // An empty code goes back to the default page instead of being
                                 // checked.

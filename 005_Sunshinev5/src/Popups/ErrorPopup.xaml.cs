@@ -63,7 +63,8 @@ namespace Sunshine_v5.Popups
             {
                 case LOG_TYPE.CAMERA_ERROR:
 
-                    if (CameraManager.Instance.MainCamera != null)
+                    // A camera that is not open is opened again on each retry.
+                    if (CameraManager.Instance.MainCamera != null || CameraManager.Instance.Init())
                         Close();
 
                     break;

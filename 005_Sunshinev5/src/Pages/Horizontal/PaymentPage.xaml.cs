@@ -1,6 +1,8 @@
 using Sunshine_v5.Enums;
 using Sunshine_v5.Managers;
+using Sunshine_v5.Models.Payments;
 using Sunshine_v5.Popups;
+using Sunshine_v5.Utilities;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -26,7 +28,16 @@ namespace Sunshine_v5.Pages.Horizontal
                 freeOnePopup.ShowDialog();
                 
                 if (!freeOnePopup.Accepted) NavigationManager.Instance.Previous();
+                // The accepted code is the payment (logged as a barcode).
+                else NavigationManager.Instance.Next(MENU_TYPE.CAMERA);
             }
+        }
+
+        private void Payment_Click(object sender, RoutedEventArgs e)
+        {
+            Player.Play(SOUND_TYPE.CLICK);
+            PaymentManager.Instance.SelectedPayment = (PaymentModel)((FrameworkElement)sender).DataContext;
+            NavigationManager.Instance.Next();
         }
     }
 }

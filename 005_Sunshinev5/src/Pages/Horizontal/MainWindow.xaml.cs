@@ -1,0 +1,26 @@
+using Sunshine_v5.Managers;
+using System.Windows;
+
+namespace Sunshine_v5.Pages.Horizontal
+{
+    /// <summary>
+    /// The landscape window: starts the kiosk and shows its screens.
+    /// </summary>
+    public partial class MainWindow : Window
+    {
+        public MainWindow()
+        {
+            Screens.Start();
+            InitializeComponent();
+            Screens.Host(Screen);
+        }
+
+        /// <summary>
+        /// Back to the first screen; the screen left ends its job as it unloads.
+        /// </summary>
+        public static void Default()
+        {
+            NavigationManager.Instance.Home();
+        }
+    }
+}
