@@ -8,8 +8,8 @@ using System.Runtime.InteropServices;
 namespace Printer305Lib.Helpers
 {
     /// <summary>
-    /// Calls into EKUSB.dll for the printer found by the last EKSearchPrinters. Every call except
-    /// EKSendImagePrint addresses m_pidInfo.
+    /// Calls into EKUSB.dll for the printer found by the last EKSearchPrinters: the status calls
+    /// and EKPrintOutorClear address m_pidInfo, EKSendImagePrint the id it is given.
     /// </summary>
     public static class EKHelper
     {
