@@ -44,6 +44,9 @@ namespace Start.Tests
                 Check(db.TB_BIOMETRIC_COUNTRIES.Where(b => b.iDeviceID == 1));
                 Check(db.TB_BIOMETRIC_DOCUMENTS.Where(d => d.iDeviceID == 1));
                 Check(db.TB_COUNTRIES.Where(d => d.Id != 0));
+                // Every other set of the context is in the model too, under its table's name.
+                foreach (var set in typeof(DB_VELVALINEntities).GetProperties().Where(p => p.PropertyType.IsGenericType))
+                    Assert.Contains("FROM [dbo].[" + set.Name + "] AS [Extent1]", set.GetValue(db).ToString());
             }
         }
 
