@@ -151,7 +151,7 @@ namespace SqlServer
                     v.Value = v.Type.Coerce(a.Value);
                 else if (p.DefaultExpr != null)
                     v.Value = v.Type.Coerce(Scalar("SELECT " + Translate(p.DefaultExpr), vars));
-                else if (!p.Output)
+                else
                     throw new SqlError(201, $"Procedure or function '{proc.Name}' expects parameter '{p.Name}', which was not supplied.");
                 vars[p.Name] = v;
             }

@@ -90,9 +90,10 @@ namespace SqlServer
                             default: throw new SqlError(8016, $"Request type 0x{type:X2} is not supported.");
                         }
                     }
-                    catch (SqlError e)
+                    catch (Exception e) when (!(e is IOException))
                     {
-                        Error(b, e, "");
+                        b = new Buf();
+                        Error(b, e as SqlError ?? new SqlError(50000, e.Message), "");
                         Done(b, 0xFD, 0x02, 0, 0);
                     }
                     Send(b.ToArray());
