@@ -22,8 +22,9 @@ namespace ExeHelper
 		public static Process GetProcess(string name)
 		{
 			// The match is case-sensitive on the name without ".exe", and only the first match is
-			// returned.
-			return Process.GetProcesses().ToList().FirstOrDefault((Process p) => p.ProcessName.Equals(name));
+			// returned. GetProcessesByName skips processes that end while the list is read (under
+			// Mono reading their name would throw).
+			return Process.GetProcessesByName(name).FirstOrDefault((Process p) => p.ProcessName.Equals(name));
 		}
 
 		public static void KillProcess(string processName)

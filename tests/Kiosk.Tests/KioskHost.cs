@@ -45,16 +45,24 @@ namespace Kiosk.Tests
                 + "<add name=\"ConnectionVelvalinDB\" connectionString=\"" + ConnectionString + "\" /></connectionStrings><appSettings>"
                 + "<add key=\"SunhineVersionXML\" value=\"http://127.0.0.1:" + VersionPort + "/version.xml\" /></appSettings></configuration>");
             Fake("Sunshine-v5");
+            // As Start does on the kiosk: the log folder tree, and the device's row.
+            foreach (var folder in typeof(Paths).GetProperties().Where(p => p.Name.StartsWith("Log") && p.Name.EndsWith("Folder")))
+                Directory.CreateDirectory(Local((string)folder.GetValue(null)));
+            Execute("INSERT INTO TB_DEVICE (sDevice) VALUES (@p0)", "KIOSK-1");
+            DeviceId = Convert.ToInt32(Query("SELECT iID FROM TB_DEVICE WHERE sDevice = @p0", "KIOSK-1").Rows[0][0]);
         }
+
+        public readonly int DeviceId;
+
+        /// <summary>The kiosk's own path for a Paths folder of this machine.</summary>
+        public string Local(string pathsFolder) => Path.Combine(AppData, pathsFolder.Substring(Paths.AppDataPath.Length + 1));
 
         public string ConnectionString => "Data Source=127.0.0.1," + dbPort + ";Initial Catalog=DB_VELVALIN;User ID=kiosk;Password=kiosk;Connection Timeout=15;Pooling=false";
 
         /// <summary>Writes a log file under the kiosk's AppData, in the folder that Paths names.</summary>
         public void Seed(string pathsFolder, string fileName, params string[] lines)
         {
-            string folder = Path.Combine(AppData, pathsFolder.Substring(Paths.AppDataPath.Length + 1));
-            Directory.CreateDirectory(folder);
-            File.WriteAllLines(Path.Combine(folder, fileName), lines);
+            File.WriteAllLines(Path.Combine(Local(pathsFolder), fileName), lines);
         }
 
         public DataTable Query(string sql, params object[] args)
@@ -94,10 +102,10 @@ namespace Kiosk.Tests
         }
 
         /// <summary>
-        /// Runs "mono Log.exe deviceId" in the program folder, as the kiosk does, until done()
+        /// Runs "mono Log.exe DeviceId" in the program folder, as the kiosk does, until done()
         /// holds for its output so far (or 40 seconds pass), then ends it with a line on standard input.
         /// </summary>
-        public string RunLog(int deviceId, Func<string, bool> done)
+        public string RunLog(Func<string, bool> done)
         {
             var output = new StringBuilder();
             var env = new Dictionary<string, string>
@@ -108,7 +116,7 @@ namespace Kiosk.Tests
                 ["SHUTDOWN_LOG"] = ShutdownLog,
                 ["PATH"] = Path.Combine(Root, "stubs", "shutdown") + ":" + Environment.GetEnvironmentVariable("PATH"),
             };
-            using (var log = Start("mono", "Log.exe " + deviceId, ProgramDir, env))
+            using (var log = Start("mono", "Log.exe " + DeviceId, ProgramDir, env))
             {
                 log.OutputDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
                 log.BeginOutputReadLine();
@@ -116,7 +124,8 @@ namespace Kiosk.Tests
                 while (!Holds(done, output) && watch.Elapsed.TotalSeconds < 40)
                     Thread.Sleep(200);
                 Thread.Sleep(300);
-                log.StandardInput.WriteLine();
+                // A restart through ExeHelper ends Log itself, as on the kiosk.
+                try { log.StandardInput.WriteLine(); } catch (IOException) { }
                 if (!log.WaitForExit(10000))
                     log.Kill();
             }

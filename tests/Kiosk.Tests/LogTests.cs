@@ -15,9 +15,7 @@ namespace Kiosk.Tests
     /// </summary>
     public class LogTests
     {
-        const int Device = 7;
-
-        static int Count(KioskHost kiosk, string table) => Convert.ToInt32(kiosk.Query("SELECT COUNT(*) FROM " + table + " WHERE iDeviceID = @p0", Device).Rows[0][0]);
+        static int Count(KioskHost kiosk, string table) => Convert.ToInt32(kiosk.Query("SELECT COUNT(*) FROM " + table + " WHERE iDeviceID = @p0", kiosk.DeviceId).Rows[0][0]);
 
         [Theory]
         [InlineData(nameof(Paths.LogValidatorAccountingFolder), "10;EUR;1;1765600000", "TB_LOG_ACCOUNTING_MONEY", "iPrice=10|sCurrency=EUR|iSelectedMenu=1|UnixTime=1765600000")]
@@ -34,9 +32,9 @@ namespace Kiosk.Tests
             {
                 kiosk.Seed((string)typeof(Paths).GetProperty(folder).GetValue(null), "2026-12-13.txt", line);
 
-                kiosk.RunLog(Device, o => Count(kiosk, table) > 0);
+                kiosk.RunLog(o => Count(kiosk, table) > 0);
 
-                var rows = kiosk.Query("SELECT * FROM " + table + " WHERE iDeviceID = @p0", Device).Rows;
+                var rows = kiosk.Query("SELECT * FROM " + table + " WHERE iDeviceID = @p0", kiosk.DeviceId).Rows;
                 Assert.Equal(1, rows.Count);
                 foreach (var pair in expected.Split('|'))
                     Assert.Equal(pair.Split('=')[1], Convert.ToString(rows[0][pair.Split('=')[0]]));
@@ -50,18 +48,12 @@ namespace Kiosk.Tests
             {
                 kiosk.Seed(Paths.LogPrinterRemainPaperFolder, "new.txt", "420;2026-12-13", "412;2026-12-13");
                 kiosk.Seed(Paths.LogPrinterRemainPaperFolder, "old.txt", "500;2026-12-12");
-                File.SetLastWriteTime(Path.Combine(kiosk.AppData, "Logs-v5/Printer/Remain/old.txt"), DateTime.Now.AddDays(-1));
+                File.SetLastWriteTime(Path.Combine(kiosk.Local(Paths.LogPrinterRemainPaperFolder), "old.txt"), DateTime.Now.AddDays(-1));
 
-                kiosk.RunLog(Device, o => Count(kiosk, "TB_LOG_REMAINING_PAPER") > 0);
+                kiosk.RunLog(o => Count(kiosk, "TB_LOG_REMAINING_PAPER") > 0);
 
-                Assert.Equal(412, Convert.ToInt32(kiosk.Query("SELECT iPaperCount FROM TB_LOG_REMAINING_PAPER WHERE iDeviceID = @p0", Device).Rows[0][0]));
+                Assert.Equal(412, Convert.ToInt32(kiosk.Query("SELECT iPaperCount FROM TB_LOG_REMAINING_PAPER WHERE iDeviceID = @p0", kiosk.DeviceId).Rows[0][0]));
             }
-        }
-
-        static int AddDevice(KioskHost kiosk, string column)
-        {
-            kiosk.Execute("INSERT INTO TB_DEVICE (sDevice" + (column == null ? "" : ", " + column) + ") VALUES (@p0" + (column == null ? "" : ", 1") + ")", "KIOSK-1");
-            return Convert.ToInt32(kiosk.Query("SELECT iID FROM TB_DEVICE WHERE sDevice = @p0", "KIOSK-1").Rows[0][0]);
         }
 
         [Fact]
@@ -69,32 +61,31 @@ namespace Kiosk.Tests
         {
             using (var kiosk = new KioskHost())
             {
-                int id = AddDevice(kiosk, "isRestart");
+                kiosk.Execute("UPDATE TB_DEVICE SET isRestart = 1");
 
-                kiosk.RunLog(id, o => File.Exists(kiosk.ShutdownLog));
+                kiosk.RunLog(o => File.Exists(kiosk.ShutdownLog));
 
-                Assert.Equal(0, Convert.ToInt32(kiosk.Query("SELECT isRestart FROM TB_DEVICE WHERE iID = @p0", id).Rows[0][0]));
+                Assert.Equal(0, Convert.ToInt32(kiosk.Query("SELECT isRestart FROM TB_DEVICE WHERE iID = @p0", kiosk.DeviceId).Rows[0][0]));
                 Assert.Equal("/r", File.ReadAllText(kiosk.ShutdownLog).Trim());
             }
         }
 
         [Fact]
-        public void App_restart_request_is_accepted_then_Start_runs_and_the_kiosk_closes()
+        public void App_restart_request_is_accepted_then_Start_runs()
         {
             using (var kiosk = new KioskHost())
             {
-                int id = AddDevice(kiosk, "isExeRestart");
-                // Start.exe here is a script that leaves a mark when it is run.
+                kiosk.Execute("UPDATE TB_DEVICE SET isExeRestart = 1");
+                // Start.exe here is a script that leaves a mark when it is run; the real one
+                // restarts the kiosk.
                 string start = Path.Combine(kiosk.ProgramDir, "Start.exe");
                 File.WriteAllText(start, "#!/bin/sh\ntouch started\n");
                 Process.Start("chmod", "+x " + start).WaitForExit();
-                var sunshine = Process.GetProcessesByName("Sunshine-v5")[0];
 
-                kiosk.RunLog(id, o => File.Exists(Path.Combine(kiosk.ProgramDir, "started")) && sunshine.HasExited);
+                kiosk.RunLog(o => File.Exists(Path.Combine(kiosk.ProgramDir, "started")));
 
-                Assert.Equal(0, Convert.ToInt32(kiosk.Query("SELECT isExeRestart FROM TB_DEVICE WHERE iID = @p0", id).Rows[0][0]));
+                Assert.Equal(0, Convert.ToInt32(kiosk.Query("SELECT isExeRestart FROM TB_DEVICE WHERE iID = @p0", kiosk.DeviceId).Rows[0][0]));
                 Assert.True(File.Exists(Path.Combine(kiosk.ProgramDir, "started")));
-                Assert.True(sunshine.HasExited);
             }
         }
 
@@ -103,13 +94,12 @@ namespace Kiosk.Tests
         {
             using (var kiosk = new KioskHost())
             {
-                int id = AddDevice(kiosk, null);
                 // Any file with a version resource serves as Sunshine-v5.exe for the version report.
                 File.Copy(Path.Combine(kiosk.ProgramDir, "Const.dll"), Path.Combine(kiosk.ProgramDir, "Sunshine-v5.exe"));
 
-                kiosk.RunLog(id, o => o.Contains("UPDATE: Version"));
+                kiosk.RunLog(o => o.Contains("UPDATE: Version"));
 
-                var device = kiosk.Query("SELECT dLastUpdate, sVersion FROM TB_DEVICE WHERE iID = @p0", id).Rows[0];
+                var device = kiosk.Query("SELECT dLastUpdate, sVersion FROM TB_DEVICE WHERE iID = @p0", kiosk.DeviceId).Rows[0];
                 Assert.NotEqual(DBNull.Value, device["dLastUpdate"]);
                 Assert.Equal("5.0.0.0", device["sVersion"]);
             }
@@ -139,12 +129,12 @@ namespace Kiosk.Tests
                             context.Response.OutputStream.Write(body, 0, body.Length);
                             context.Response.Close();
                         }
-                        catch (HttpListenerException) { }
+                        catch (Exception) { }
                     }
                 }) { IsBackground = true }.Start();
                 var sunshine = Process.GetProcessesByName("Sunshine-v5")[0];
 
-                kiosk.RunLog(Device, o => File.Exists(kiosk.ShutdownLog));
+                kiosk.RunLog(o => File.Exists(kiosk.ShutdownLog));
 
                 Assert.Equal("/version.xml /update.exe ", requested);
                 Assert.True(File.Exists(Path.Combine(kiosk.Dir, "update.exe")));
@@ -160,10 +150,10 @@ namespace Kiosk.Tests
             {
                 kiosk.Seed(Paths.LogValidatorAccountingFolder, "2026-12-13.txt", "ten;EUR;1;1765600000");
 
-                kiosk.RunLog(Device, o => kiosk.Query("SELECT * FROM TB_ERROR_LOG").Rows.Count > 0);
+                kiosk.RunLog(o => kiosk.Query("SELECT * FROM TB_ERROR_LOG").Rows.Count > 0);
 
                 var error = kiosk.Query("SELECT DeviceId, Text FROM TB_ERROR_LOG").Rows[0];
-                Assert.Equal(Device, Convert.ToInt32(error["DeviceId"]));
+                Assert.Equal(kiosk.DeviceId, Convert.ToInt32(error["DeviceId"]));
                 Assert.StartsWith("ValidatorTimerCallback:", (string)error["Text"]);
                 Assert.Equal(0, Count(kiosk, "TB_LOG_ACCOUNTING_MONEY"));
             }
@@ -174,12 +164,12 @@ namespace Kiosk.Tests
         {
             using (var kiosk = new KioskHost())
             {
-                kiosk.Execute("INSERT INTO TB_LOG_ACCOUNTING_BARCODE (iDeviceID, iSelectedMenu, sCode, UnixTime, dInsertDate) VALUES (@p0, 1, 'OLD', 1765600100, @p1)", Device, DateTime.Now);
+                kiosk.Execute("INSERT INTO TB_LOG_ACCOUNTING_BARCODE (iDeviceID, iSelectedMenu, sCode, UnixTime, dInsertDate) VALUES (@p0, 1, 'OLD', 1765600100, @p1)", kiosk.DeviceId, DateTime.Now);
                 kiosk.Seed(Paths.LogBarcodeAccountingFolder, "2026-12-13.txt", "A;1;1765600000", "B;1;1765600100", "C;1;1765600200");
 
-                kiosk.RunLog(Device, o => o.Contains("UPDATE: Barcode Accounting"));
+                kiosk.RunLog(o => o.Contains("UPDATE: Barcode Accounting"));
 
-                var rows = kiosk.Query("SELECT sCode FROM TB_LOG_ACCOUNTING_BARCODE WHERE iDeviceID = @p0 ORDER BY UnixTime", Device).Rows;
+                var rows = kiosk.Query("SELECT sCode FROM TB_LOG_ACCOUNTING_BARCODE WHERE iDeviceID = @p0 ORDER BY UnixTime", kiosk.DeviceId).Rows;
                 Assert.Equal(2, rows.Count);
                 Assert.Equal("C", rows[1][0]);
             }
@@ -194,9 +184,9 @@ namespace Kiosk.Tests
                     "25;TRY;3;4355****1234;T01;B02;S03;A04;20261213;1200;R05;M06;Q07;1765600000",
                     "30;TRY;3;4355****1234;T01;B02;S03;A04;20261213;1200;R05;M06;Q07;SALE;1765600100");
 
-                kiosk.RunLog(Device, o => o.Contains("UPDATE: Credit Card Accounting"));
+                kiosk.RunLog(o => o.Contains("UPDATE: Credit Card Accounting"));
 
-                var rows = kiosk.Query("SELECT iPrice FROM TB_LOG_ACCOUNTING_CREDIT_CARD WHERE iDeviceID = @p0", Device).Rows;
+                var rows = kiosk.Query("SELECT iPrice FROM TB_LOG_ACCOUNTING_CREDIT_CARD WHERE iDeviceID = @p0", kiosk.DeviceId).Rows;
                 Assert.Equal(1, rows.Count);
                 Assert.Equal(30, Convert.ToInt32(rows[0][0]));
             }
