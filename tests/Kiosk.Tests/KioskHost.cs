@@ -30,6 +30,7 @@ namespace Kiosk.Tests
         readonly int dbPort = FreePort();
         readonly Process server;
         readonly List<Process> fakes = new List<Process>();
+        readonly HttpListener http = new HttpListener();
 
         public KioskHost()
         {
@@ -132,6 +133,36 @@ namespace Kiosk.Tests
             lock (output) return output.ToString();
         }
 
+        /// <summary>
+        /// Serves the version file (with the given version) and the update it names on the
+        /// address Log.exe.config gives; returns the paths requested so far. The "update" is this
+        /// machine's C# compiler, which only prints its usage when started.
+        /// </summary>
+        public StringBuilder ServeVersion(string version)
+        {
+            var requested = new StringBuilder();
+            http.Prefixes.Add("http://127.0.0.1:" + VersionPort + "/");
+            http.Start();
+            new Thread(() =>
+            {
+                while (http.IsListening)
+                {
+                    try
+                    {
+                        var context = http.GetContext();
+                        lock (requested) requested.Append(context.Request.Url.AbsolutePath + " ");
+                        byte[] body = context.Request.Url.AbsolutePath == "/version.xml"
+                            ? Encoding.UTF8.GetBytes("<item><version>" + version + "</version><url>update.exe</url></item>")
+                            : File.ReadAllBytes(Path.Combine(Path.GetDirectoryName(typeof(object).Assembly.Location), "mcs.exe"));
+                        context.Response.OutputStream.Write(body, 0, body.Length);
+                        context.Response.Close();
+                    }
+                    catch (Exception) { }
+                }
+            }) { IsBackground = true }.Start();
+            return requested;
+        }
+
         static bool Holds(Func<string, bool> done, StringBuilder output)
         {
             string text;
@@ -142,6 +173,7 @@ namespace Kiosk.Tests
 
         public void Dispose()
         {
+            http.Close();
             foreach (var process in fakes.Append(server))
                 try { if (!process.HasExited) process.Kill(); } catch (InvalidOperationException) { }
         }

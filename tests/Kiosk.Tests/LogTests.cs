@@ -2,9 +2,6 @@ using Const;
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Text;
-using System.Threading;
 using Xunit;
 
 namespace Kiosk.Tests
@@ -109,37 +106,32 @@ namespace Kiosk.Tests
         public void Newer_version_stops_the_kiosk_downloads_and_starts_the_update_then_restarts_the_machine()
         {
             using (var kiosk = new KioskHost())
-            using (var http = new HttpListener())
             {
-                http.Prefixes.Add("http://127.0.0.1:" + kiosk.VersionPort + "/");
-                http.Start();
-                string requested = "";
-                new Thread(() =>
-                {
-                    while (http.IsListening)
-                    {
-                        try
-                        {
-                            var context = http.GetContext();
-                            requested += context.Request.Url.AbsolutePath + " ";
-                            // The "installer" is this machine's C# compiler, which only prints its usage when started.
-                            byte[] body = context.Request.Url.AbsolutePath == "/version.xml"
-                                ? Encoding.UTF8.GetBytes("<item><version>5.0.0.1</version><url>update.exe</url></item>")
-                                : File.ReadAllBytes(Path.Combine(Path.GetDirectoryName(typeof(object).Assembly.Location), "mcs.exe"));
-                            context.Response.OutputStream.Write(body, 0, body.Length);
-                            context.Response.Close();
-                        }
-                        catch (Exception) { }
-                    }
-                }) { IsBackground = true }.Start();
+                var requested = kiosk.ServeVersion("5.0.0.1");
                 var sunshine = Process.GetProcessesByName("Sunshine-v5")[0];
 
                 kiosk.RunLog(o => File.Exists(kiosk.ShutdownLog));
 
-                Assert.Equal("/version.xml /update.exe ", requested);
+                Assert.Equal("/version.xml /update.exe ", requested.ToString());
                 Assert.True(File.Exists(Path.Combine(kiosk.Dir, "update.exe")));
                 Assert.True(sunshine.HasExited);
                 Assert.Equal("/r /t 10", File.ReadAllText(kiosk.ShutdownLog).Trim());
+            }
+        }
+
+        [Fact]
+        public void Same_version_leaves_the_kiosk_running()
+        {
+            using (var kiosk = new KioskHost())
+            {
+                var requested = kiosk.ServeVersion("5.0.0.0");
+                var sunshine = Process.GetProcessesByName("Sunshine-v5")[0];
+
+                kiosk.RunLog(o => requested.ToString().Contains("/version.xml"));
+
+                Assert.Equal("/version.xml ", requested.ToString());
+                Assert.False(sunshine.HasExited);
+                Assert.False(File.Exists(kiosk.ShutdownLog));
             }
         }
 
