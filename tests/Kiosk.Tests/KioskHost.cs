@@ -45,7 +45,7 @@ namespace Kiosk.Tests
             File.WriteAllText(Path.Combine(ProgramDir, "Log.exe.config"), "<?xml version=\"1.0\"?><configuration><connectionStrings>"
                 + "<add name=\"ConnectionVelvalinDB\" connectionString=\"" + ConnectionString + "\" /></connectionStrings><appSettings>"
                 + "<add key=\"SunhineVersionXML\" value=\"http://127.0.0.1:" + VersionPort + "/version.xml\" /></appSettings></configuration>");
-            Fake("Sunshine-v5");
+            Sunshine = Fake("Sunshine-v5");
             // As Start does on the kiosk: the log folder tree, and the device's row.
             foreach (var folder in typeof(Paths).GetProperties().Where(p => p.Name.StartsWith("Log") && p.Name.EndsWith("Folder")))
                 Directory.CreateDirectory(Local((string)folder.GetValue(null)));
@@ -54,6 +54,7 @@ namespace Kiosk.Tests
         }
 
         public readonly int DeviceId;
+        public readonly Process Sunshine;
 
         /// <summary>The kiosk's own path for a Paths folder of this machine.</summary>
         public string Local(string pathsFolder) => Path.Combine(AppData, pathsFolder.Substring(Paths.AppDataPath.Length + 1));

@@ -108,13 +108,12 @@ namespace Kiosk.Tests
             using (var kiosk = new KioskHost())
             {
                 var requested = kiosk.ServeVersion("5.0.0.1");
-                var sunshine = Process.GetProcessesByName("Sunshine-v5")[0];
 
                 kiosk.RunLog(o => File.Exists(kiosk.ShutdownLog));
 
                 Assert.Equal("/version.xml /update.exe ", requested.ToString());
                 Assert.True(File.Exists(Path.Combine(kiosk.Dir, "update.exe")));
-                Assert.True(sunshine.HasExited);
+                Assert.True(kiosk.Sunshine.HasExited);
                 Assert.Equal("/r /t 10", File.ReadAllText(kiosk.ShutdownLog).Trim());
             }
         }
@@ -125,12 +124,11 @@ namespace Kiosk.Tests
             using (var kiosk = new KioskHost())
             {
                 var requested = kiosk.ServeVersion("5.0.0.0");
-                var sunshine = Process.GetProcessesByName("Sunshine-v5")[0];
 
                 kiosk.RunLog(o => requested.ToString().Contains("/version.xml"));
 
                 Assert.Equal("/version.xml ", requested.ToString());
-                Assert.False(sunshine.HasExited);
+                Assert.False(kiosk.Sunshine.HasExited);
                 Assert.False(File.Exists(kiosk.ShutdownLog));
             }
         }
