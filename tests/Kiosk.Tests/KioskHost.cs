@@ -177,6 +177,8 @@ namespace Kiosk.Tests
             http.Close();
             foreach (var process in fakes.Append(server))
                 try { if (!process.HasExited) process.Kill(); } catch (InvalidOperationException) { }
+            server.WaitForExit(5000);
+            Directory.Delete(Dir, true);
         }
 
         static Process Start(string file, string args, string dir, Dictionary<string, string> env)
