@@ -197,7 +197,18 @@ CREATE TABLE TB_DEVICE (
     Fotoroll_Gateway_Type nvarchar(50) NULL,
     Filmark_Gateway_Type nvarchar(50) NULL,
     Postcard_Gateway_Type nvarchar(50) NULL,
-    FreeOneCampain nvarchar(50) NULL
+    FreeOneCampain nvarchar(50) NULL,
+    FreeOne int NOT NULL DEFAULT (0),
+    FreeOne_1PaperPrice int NOT NULL DEFAULT (0),
+    FreeOne_2PaperPrice int NOT NULL DEFAULT (0),
+    FreeOne_3PaperPrice int NOT NULL DEFAULT (0),
+    FreeOne_Cash int NOT NULL DEFAULT (0),
+    FreeOne_Barcode int NOT NULL DEFAULT (0),
+    FreeOne_CreditCard int NOT NULL DEFAULT (0),
+    FreeOne_Gateway int NOT NULL DEFAULT (0),
+    FreeOne_Freepass int NOT NULL DEFAULT (0),
+    FreeOne_CaptureTime int NOT NULL DEFAULT (0),
+    FreeOne_Mail int NOT NULL DEFAULT (0)
 
 );
 

@@ -357,9 +357,9 @@ namespace Log
         {
             if (args.Error == null && args.IsUpdateAvailable)
             {
-                // The kiosk app is put into the Updating status before the download starts.
-                // ResetOS is set only after DownloadUpdate reports success. A failed download
-                // leaves the app in Updating until something else changes the status.
+                // The kiosk and the photo server are stopped before the download starts. The
+                // OS restart runs only after DownloadUpdate reports success; after a failed
+                // download they stay stopped until something starts them again.
                 ExeHelper.ExeHelper.Status(STATUS_TYPE.UPDATE_APPLICATION);
 
                 if (AutoUpdater.DownloadUpdate(args))

@@ -230,8 +230,8 @@ namespace Start
         {
             Counter++;
 
-            // Because the test is equality, the ready status is sent once, about five seconds
-            // after start; later ticks keep counting but send nothing.
+            // Because the test is equality, the kiosk is started (and Start ended) once, about
+            // five seconds after start; later ticks keep counting but do nothing.
             if (Counter == 5)
             {
                 ExeHelper.ExeHelper.Status(STATUS_TYPE.START_APPLICATION, "");

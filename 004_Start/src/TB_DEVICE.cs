@@ -281,6 +281,21 @@ namespace Start
         public string Filmark_Gateway_Type { get; set; }
         public string Postcard_Gateway_Type { get; set; }
         public string FreeOneCampain { get; set; }
+        /// <summary>
+        /// The FreeOne product: its switch, paper prices, payments, capture countdown and e-mail, read
+        /// by the kiosk like the other products' columns.
+        /// </summary>
+        public int FreeOne { get; set; }
+        public int FreeOne_1PaperPrice { get; set; }
+        public int FreeOne_2PaperPrice { get; set; }
+        public int FreeOne_3PaperPrice { get; set; }
+        public int FreeOne_Cash { get; set; }
+        public int FreeOne_Barcode { get; set; }
+        public int FreeOne_CreditCard { get; set; }
+        public int FreeOne_Gateway { get; set; }
+        public int FreeOne_Freepass { get; set; }
+        public int FreeOne_CaptureTime { get; set; }
+        public int FreeOne_Mail { get; set; }
     
         /// <summary>
         /// Navigation collections are virtual to allow lazy loading, so reading them after the

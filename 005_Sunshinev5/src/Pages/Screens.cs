@@ -2,9 +2,13 @@ using ExeHelper;
 using Sunshine_v5.Enums;
 using Sunshine_v5.Managers;
 using Sunshine_v5.Pages.Horizontal;
+using Sunshine_v5.Popups;
 using Sunshine_v5.Statics;
+using System;
 using System.Linq;
+using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Threading;
 
 namespace Sunshine_v5.Pages
 {
@@ -17,7 +21,8 @@ namespace Sunshine_v5.Pages
         /// <summary>
         /// Runs before the window's bindings: the default language (the managers' texts come from
         /// it), then the managers that run by themselves, then server.exe and Log.exe with the
-        /// device id.
+        /// device id. A device suspended in the database (AYARLAR Suspend = 1) shows SuspendPopup
+        /// over the window once it is up.
         /// </summary>
         public static void Start()
         {
@@ -29,6 +34,9 @@ namespace Sunshine_v5.Pages
             _ = WifiManager.Instance;
 
             ExeHelper.ExeHelper.Status(STATUS_TYPE.CHECK_NECESSARY, Setting.Instance.GetValue("iID", "AYARLAR"));
+
+            if (Setting.Instance.GetValue("Suspend", "AYARLAR") == "1")
+                Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.ApplicationIdle, new Action(() => new SuspendPopup().ShowDialog()));
         }
 
         /// <summary>

@@ -30,9 +30,8 @@ namespace Sunshine_v5.Statics
 
         /// <summary>
         /// Writes the entry. Telegram entries are also copied to the SLog as an alert line, as
-        /// there is no messaging service here. Suspend opens ErrorPopup for the faults it can
-        /// retry (camera, validator, printer, barcode, gateway) and SuspendPopup, which nothing
-        /// closes, for any other type; one window per type at a time.
+        /// there is no messaging service here. Suspend opens ErrorPopup (the callers log camera,
+        /// validator, printer, barcode and gateway faults), one window per type at a time.
         /// </summary>
         public void Add(LogModel log)
         {
@@ -52,22 +51,8 @@ namespace Sunshine_v5.Statics
 
         private void Suspend(LogModel log)
         {
-            switch (log.Type)
-            {
-                case LOG_TYPE.CAMERA_ERROR:
-                case LOG_TYPE.VALIDATOR_ERROR:
-                case LOG_TYPE.PRINTER_ERROR:
-                case LOG_TYPE.BARCODE_ERROR:
-                case LOG_TYPE.GATEWAY_ERROR:
-                    if (Application.Current.Windows.OfType<ErrorPopup>().Any(w => Equals(w.Tag, log.Type))) return;
-                    new ErrorPopup(log) { Tag = log.Type }.ShowDialog();
-                    break;
-
-                default:
-                    if (Application.Current.Windows.OfType<SuspendPopup>().Any()) return;
-                    new SuspendPopup().ShowDialog();
-                    break;
-            }
+            if (Application.Current.Windows.OfType<ErrorPopup>().Any(w => Equals(w.Tag, log.Type))) return;
+            new ErrorPopup(log) { Tag = log.Type }.ShowDialog();
         }
 
         private void Write(string folder, string message)
