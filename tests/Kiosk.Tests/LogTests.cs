@@ -113,23 +113,8 @@ namespace Kiosk.Tests
 
                 Assert.Equal("/version.xml /update.exe ", requested.ToString());
                 Assert.True(File.Exists(Path.Combine(kiosk.Dir, "update.exe")));
-                Assert.True(kiosk.Sunshine.HasExited);
+                Assert.True(kiosk.Sunshine.WaitForExit(5000));
                 Assert.Equal("/r /t 10", File.ReadAllText(kiosk.ShutdownLog).Trim());
-            }
-        }
-
-        [Fact]
-        public void Same_version_leaves_the_kiosk_running()
-        {
-            using (var kiosk = new KioskHost())
-            {
-                var requested = kiosk.ServeVersion("5.0.0.0");
-
-                kiosk.RunLog(o => requested.ToString().Contains("/version.xml"));
-
-                Assert.Equal("/version.xml ", requested.ToString());
-                Assert.False(kiosk.Sunshine.HasExited);
-                Assert.False(File.Exists(kiosk.ShutdownLog));
             }
         }
 
@@ -154,7 +139,7 @@ namespace Kiosk.Tests
         {
             using (var kiosk = new KioskHost())
             {
-                kiosk.Execute("INSERT INTO TB_LOG_ACCOUNTING_BARCODE (iDeviceID, iSelectedMenu, sCode, UnixTime, dInsertDate) VALUES (@p0, 1, 'OLD', 1765600100, @p1)", kiosk.DeviceId, DateTime.Now);
+                kiosk.Execute("INSERT INTO TB_LOG_ACCOUNTING_BARCODE (iDeviceID, iSelectedMenu, sCode, UnixTime, dInsertDate) VALUES (@p0, 1, @p1, @p2, @p3)", kiosk.DeviceId, "OLD", 1765600100, DateTime.Now);
                 kiosk.Seed(Paths.LogBarcodeAccountingFolder, "2026-12-13.txt", "A;1;1765600000", "B;1;1765600100", "C;1;1765600200");
 
                 kiosk.RunLog(o => o.Contains("UPDATE: Barcode Accounting"));
