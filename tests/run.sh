@@ -5,7 +5,6 @@ set -uo pipefail
 cd "$(dirname "$0")/.."
 dotnet build Kiosk.sln -nologo -v q || exit 1
 runner="$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"
-export MONO_IOMAP=all
 status=0
 summary=""
 for dll in tests/*/bin/*.Tests.dll; do
