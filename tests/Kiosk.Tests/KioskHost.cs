@@ -7,9 +7,9 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using Tests;
 
 namespace Kiosk.Tests
 {
@@ -21,24 +21,19 @@ namespace Kiosk.Tests
     /// </summary>
     public sealed class KioskHost : IDisposable
     {
-        public static readonly string Root = FindRoot();
+        public static readonly string Root = SqlServerStandIn.Root;
         public readonly string Dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "kiosk-" + Path.GetRandomFileName())).FullName;
         public string ProgramDir => Path.Combine(Dir, "program");
         public string AppData => Path.Combine(Dir, "home", ".config", "Jalrafen");
         public string ShutdownLog => Path.Combine(Dir, "shutdown.log");
-        public readonly int VersionPort = FreePort();
-        readonly int dbPort = FreePort();
-        readonly Process server;
+        public readonly int VersionPort = SqlServerStandIn.FreePort();
+        readonly SqlServerStandIn db;
         readonly List<Process> fakes = new List<Process>();
         readonly HttpListener http = new HttpListener();
 
         public KioskHost()
         {
-            server = Start("mono", Quote(Path.Combine(Root, "build", "SqlServer.exe")) + " --port " + dbPort + " --db " + Quote(Path.Combine(Dir, "db.sqlite"))
-                + " --schema " + Quote(Path.Combine(Root, "database", "DB_VELVALIN.sql")), Root, null);
-            for (int i = 0; i < 150 && !Listening(dbPort); i++)
-                Thread.Sleep(100);
-
+            db = new SqlServerStandIn(Path.Combine(Dir, "db.sqlite"));
             Directory.CreateDirectory(ProgramDir);
             foreach (var file in new[] { "Log.exe", "Const.dll", "ExeHelper.dll", "AutoUpdater.NET.dll" })
                 File.Copy(Path.Combine(Root, "build", file), Path.Combine(ProgramDir, file));
@@ -59,7 +54,7 @@ namespace Kiosk.Tests
         /// <summary>The kiosk's own path for a Paths folder of this machine.</summary>
         public string Local(string pathsFolder) => Path.Combine(AppData, pathsFolder.Substring(Paths.AppDataPath.Length + 1));
 
-        public string ConnectionString => "Data Source=127.0.0.1," + dbPort + ";Initial Catalog=DB_VELVALIN;User ID=kiosk;Password=kiosk;Connection Timeout=15;Pooling=false";
+        public string ConnectionString => db.ConnectionString;
 
         /// <summary>Writes a log file under the kiosk's AppData, in the folder that Paths names.</summary>
         public void Seed(string pathsFolder, string fileName, params string[] lines)
@@ -67,37 +62,16 @@ namespace Kiosk.Tests
             File.WriteAllLines(Path.Combine(Local(pathsFolder), fileName), lines);
         }
 
-        public DataTable Query(string sql, params object[] args)
-        {
-            using (var conn = new SqlConnection(ConnectionString))
-            using (var adapter = new SqlDataAdapter(sql, conn))
-            {
-                for (int i = 0; i < args.Length; i++)
-                    adapter.SelectCommand.Parameters.AddWithValue("@p" + i, args[i]);
-                var table = new DataTable();
-                adapter.Fill(table);
-                return table;
-            }
-        }
+        public DataTable Query(string sql, params object[] args) => db.Query(sql, args);
 
-        public void Execute(string sql, params object[] args)
-        {
-            using (var conn = new SqlConnection(ConnectionString))
-            using (var cmd = new SqlCommand(sql, conn))
-            {
-                for (int i = 0; i < args.Length; i++)
-                    cmd.Parameters.AddWithValue("@p" + i, args[i]);
-                conn.Open();
-                cmd.ExecuteNonQuery();
-            }
-        }
+        public void Execute(string sql, params object[] args) => db.Execute(sql, args);
 
         /// <summary>A copy of sleep under the given process name, running in the program folder.</summary>
         public Process Fake(string name)
         {
             string file = Path.Combine(ProgramDir, name);
             File.Copy("/bin/sleep", file, true);
-            Start("chmod", "+x " + Quote(file), ProgramDir, null).WaitForExit();
+            Start("chmod", "+x " + SqlServerStandIn.Quote(file), ProgramDir, null).WaitForExit();
             var process = Start(file, "120", ProgramDir, null);
             fakes.Add(process);
             return process;
@@ -175,9 +149,9 @@ namespace Kiosk.Tests
         public void Dispose()
         {
             http.Close();
-            foreach (var process in fakes.Append(server))
+            foreach (var process in fakes)
                 try { if (!process.HasExited) process.Kill(); } catch (InvalidOperationException) { }
-            server.WaitForExit(5000);
+            db.Dispose();
             Directory.Delete(Dir, true);
         }
 
@@ -188,31 +162,6 @@ namespace Kiosk.Tests
                 foreach (var pair in env)
                     info.EnvironmentVariables[pair.Key] = pair.Value;
             return Process.Start(info);
-        }
-
-        static string Quote(string path) => "\"" + path + "\"";
-
-        static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
-        static bool Listening(int port)
-        {
-            try { using (var client = new TcpClient()) { client.Connect(IPAddress.Loopback, port); return true; } }
-            catch (SocketException) { return false; }
-        }
-
-        static string FindRoot()
-        {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "Kiosk.sln")))
-                dir = Path.GetDirectoryName(dir);
-            return dir;
         }
     }
 }
