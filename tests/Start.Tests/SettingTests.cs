@@ -30,6 +30,7 @@ namespace Start.Tests
                     db.Execute("INSERT INTO TB_GROUP (sGroup) VALUES (@p0), (@p1)", "Ankara", "Istanbul");
                     Device(db, "KIOSK-A", "Blue", 7, "Istanbul", 10, "Pasaport", "en", "tr");
                     Device(db, "KIOSK-B", "Red", 3, "Ankara", 40, "Vize", "de");
+                    db.Execute("UPDATE TB_DEVICE SET FreeOne = @p0, FreeOne_CaptureTime = @p1 WHERE sDevice = @p2", 1, 5, "KIOSK-A");
                     db.Execute("INSERT INTO TB_COUNTRIES (Country, IdentyCode, PassportCode, VisaCode, VesCode) VALUES (@p0, @p1, @p2, @p3, @p4)", "TR", "T1", "T2", "T3", "T4");
                     db.Execute("INSERT INTO TB_COUNTRIES (Country, IdentyCode, PassportCode, VisaCode, VesCode) VALUES (@p0, @p1, @p2, @p3, @p4)", "DE", "D1", "D2", "D3", "D4");
 
@@ -45,7 +46,8 @@ namespace Start.Tests
 
                 var ini = new FileIniDataParser().ReadFile(Path.Combine(dir, "settings.ini"), Encoding.UTF8);
                 Assert.Equal(new[] { "AYARLAR", "DİL", "ÜLKE", "TR", "BELGE", "DEKUPE" }, ini.Sections.Select(s => s.SectionName));
-                Assert.Equal("KIOSK-A|Blue|7||Istanbul", string.Join("|", new[] { "sDevice", "Theme", "Volume", "dLastUpdate", "sGroup" }.Select(k => ini["AYARLAR"][k])));
+                Assert.Equal("KIOSK-A|Blue|7||Istanbul|1|5", string.Join("|", new[] { "sDevice", "Theme", "Volume", "dLastUpdate", "sGroup", "FreeOne", "FreeOne_CaptureTime" }.Select(k => ini["AYARLAR"][k])));
+                Assert.Equal(10, ini["AYARLAR"].Count(k => k.KeyName.StartsWith("FreeOne_")));
                 Assert.Equal("en=1 tr=1", Keys(ini["DİL"]));
                 Assert.Equal("TR=1", Keys(ini["ÜLKE"]));
                 Assert.Equal("4=10 8=20 12=30", Keys(ini["TR"]));
