@@ -49,11 +49,6 @@ namespace Server
                 context.Response.StatusCode = 404;
                 return;
             }
-            if (context.Request.HttpMethod != "POST")
-            {
-                context.Response.StatusCode = 405;
-                return;
-            }
             string body;
             using (var reader = new StreamReader(context.Request.InputStream, context.Request.ContentEncoding ?? Encoding.UTF8))
                 body = reader.ReadToEnd();
