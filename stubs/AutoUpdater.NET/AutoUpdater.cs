@@ -7,7 +7,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Reflection;
-using System.Threading;
 using System.Xml;
 
 namespace AutoUpdaterDotNET
@@ -23,8 +22,6 @@ namespace AutoUpdaterDotNET
     {
         public Exception Error { get; set; }
         public bool IsUpdateAvailable { get; set; }
-        public Version InstalledVersion { get; set; }
-        public Version CurrentVersion { get; set; }
         public string DownloadURL { get; set; }
     }
 
@@ -40,28 +37,19 @@ namespace AutoUpdaterDotNET
         public static event CheckForUpdateEventHandler CheckForUpdateEvent;
 
         /// <summary>
-        /// Checks the version file at appCast. With Synchronous set the check runs on the calling
-        /// thread; otherwise on a background thread.
+        /// Checks the version file at appCast on the calling thread (Log always sets Synchronous).
         /// </summary>
         public static void Start(string appCast)
         {
-            if (Synchronous)
-                Check(appCast);
-            else
-                new Thread(() => Check(appCast)) { IsBackground = true }.Start();
-        }
-
-        static void Check(string appCast)
-        {
-            var args = new UpdateInfoEventArgs { InstalledVersion = (Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).GetName().Version };
+            var args = new UpdateInfoEventArgs();
             try
             {
                 var document = new XmlDocument();
                 using (var client = new WebClient())
                     document.LoadXml(client.DownloadString(appCast));
-                args.CurrentVersion = new Version(document.SelectSingleNode("item/version").InnerText.Trim());
+                var installed = (Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).GetName().Version;
                 args.DownloadURL = new Uri(new Uri(appCast), document.SelectSingleNode("item/url").InnerText.Trim()).AbsoluteUri;
-                args.IsUpdateAvailable = args.CurrentVersion > args.InstalledVersion;
+                args.IsUpdateAvailable = new Version(document.SelectSingleNode("item/version").InnerText.Trim()) > installed;
             }
             catch (Exception ex)
             {

@@ -16,13 +16,12 @@ namespace ITLlib
     }
 
     /// <summary>
-    /// Diffie-Hellman values of the key negotiation. HostRandom is the host's secret exponent.
+    /// Diffie-Hellman values of the key negotiation.
     /// </summary>
     public class SSP_KEYS
     {
         public ulong Generator;
         public ulong Modulus;
-        public ulong HostRandom;
         public ulong HostInter;
         public ulong SlaveInterKey;
         public ulong KeyHost;
@@ -31,7 +30,6 @@ namespace ITLlib
     public class SSP_COMMAND
     {
         public string ComPort = string.Empty;
-        public int BaudRate = 9600;
         public byte SSPAddress;
         /// <summary>
         /// Milliseconds to wait for a reply.
@@ -55,13 +53,15 @@ namespace ITLlib
         private SerialPort port;
         private byte sequence = 0x80;
         private readonly Random random = new Random();
+        // The host's secret exponent of the key negotiation.
+        private ulong hostRandom;
 
         public bool OpenSSPComPort(SSP_COMMAND cmd)
         {
             try
             {
                 CloseComPort();
-                port = new SerialPort(cmd.ComPort, cmd.BaudRate, Parity.None, 8, StopBits.Two);
+                port = new SerialPort(cmd.ComPort, 9600, Parity.None, 8, StopBits.Two);
                 port.ReadTimeout = (int)cmd.Timeout;
                 port.WriteTimeout = (int)cmd.Timeout;
                 port.Open();
@@ -136,8 +136,8 @@ namespace ITLlib
         {
             keys.Generator = RandomPrime();
             do keys.Modulus = RandomPrime(); while (keys.Modulus == keys.Generator);
-            keys.HostRandom = (ulong)random.Next(1, int.MaxValue);
-            keys.HostInter = ModPow(keys.Generator, keys.HostRandom, keys.Modulus);
+            hostRandom = (ulong)random.Next(1, int.MaxValue);
+            keys.HostInter = ModPow(keys.Generator, hostRandom, keys.Modulus);
             return true;
         }
 
@@ -146,7 +146,7 @@ namespace ITLlib
         /// </summary>
         public bool CreateSSPHostEncryptionKey(SSP_KEYS keys)
         {
-            keys.KeyHost = ModPow(keys.SlaveInterKey, keys.HostRandom, keys.Modulus);
+            keys.KeyHost = ModPow(keys.SlaveInterKey, hostRandom, keys.Modulus);
             return true;
         }
 

@@ -4,16 +4,14 @@ using System.Collections.Generic;
 
 namespace WindowsFirewallHelper
 {
-    public enum FirewallAction { Block, Allow }
+    public enum FirewallAction { Allow }
 
     public enum FirewallDirection { Inbound, Outbound }
 
     public interface IFirewallRule
     {
-        string Name { get; set; }
-        FirewallAction Action { get; set; }
+        string Name { get; }
         FirewallDirection Direction { get; set; }
-        string ApplicationName { get; set; }
     }
 
     public class FirewallManager
@@ -21,9 +19,7 @@ namespace WindowsFirewallHelper
         private class ApplicationRule : IFirewallRule
         {
             public string Name { get; set; }
-            public FirewallAction Action { get; set; }
             public FirewallDirection Direction { get; set; }
-            public string ApplicationName { get; set; }
         }
 
         public static FirewallManager Instance { get; } = new FirewallManager();
@@ -32,7 +28,7 @@ namespace WindowsFirewallHelper
 
         public IFirewallRule CreateApplicationRule(string name, FirewallAction action, string filename)
         {
-            return new ApplicationRule { Name = name, Action = action, ApplicationName = filename, Direction = FirewallDirection.Inbound };
+            return new ApplicationRule { Name = name, Direction = FirewallDirection.Inbound };
         }
     }
 }

@@ -16,11 +16,7 @@ namespace WpfAnimatedGif
         public static readonly DependencyProperty RepeatBehaviorProperty = DependencyProperty.RegisterAttached(
             "RepeatBehavior", typeof(RepeatBehavior), typeof(ImageBehavior), new PropertyMetadata(default(RepeatBehavior)));
 
-        public static ImageSource GetAnimatedSource(Image obj) => (ImageSource)obj.GetValue(AnimatedSourceProperty);
-
         public static void SetAnimatedSource(Image obj, ImageSource value) => obj.SetValue(AnimatedSourceProperty, value);
-
-        public static RepeatBehavior GetRepeatBehavior(Image obj) => (RepeatBehavior)obj.GetValue(RepeatBehaviorProperty);
 
         public static void SetRepeatBehavior(Image obj, RepeatBehavior value) => obj.SetValue(RepeatBehaviorProperty, value);
     }

@@ -21,15 +21,11 @@ namespace EOSDigital.API
         public string FileName { get; set; }
     }
 
-    public class CanonAPI : IDisposable
+    public class CanonAPI
     {
         public List<Camera> GetCameraList()
         {
-            return new List<Camera> { new Camera("Placeholder camera") };
-        }
-
-        public void Dispose()
-        {
+            return new List<Camera> { new Camera() };
         }
     }
 
@@ -37,28 +33,16 @@ namespace EOSDigital.API
     {
         private readonly Dictionary<PropertyID, int> settings = new Dictionary<PropertyID, int>();
         private int shotCount = 0;
-
-        public string DeviceName { get; }
-        public bool SessionOpen { get; private set; }
+        private bool sessionOpen;
 
         /// <summary>
         /// Raised once per photo taken, when it is ready to download.
         /// </summary>
         public event DownloadHandler DownloadReady;
 
-        public Camera(string deviceName)
-        {
-            DeviceName = deviceName;
-        }
-
         public void OpenSession()
         {
-            SessionOpen = true;
-        }
-
-        public void CloseSession()
-        {
-            SessionOpen = false;
+            sessionOpen = true;
         }
 
         public void SetSetting(PropertyID propID, int value)
@@ -92,12 +76,12 @@ namespace EOSDigital.API
 
         public void Dispose()
         {
-            CloseSession();
+            sessionOpen = false;
         }
 
         private void CheckSession()
         {
-            if (!SessionOpen) throw new InvalidOperationException("Camera session is not open");
+            if (!sessionOpen) throw new InvalidOperationException("Camera session is not open");
         }
     }
 }

@@ -14,14 +14,15 @@ namespace EOSDigital.API
         /// </summary>
         public int IntValue { get; }
         public double DoubleValue { get; }
-        public PropertyID ValueType { get; }
 
+        /// <summary>
+        /// valueType, the property the value belongs to, is not kept: nothing reads it.
+        /// </summary>
         public CameraValue(string stringValue, int intValue, double doubleValue, PropertyID valueType)
         {
             StringValue = stringValue;
             IntValue = intValue;
             DoubleValue = doubleValue;
-            ValueType = valueType;
         }
 
         public override string ToString() => StringValue;
