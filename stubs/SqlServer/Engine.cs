@@ -81,7 +81,7 @@ namespace SqlServer
         public Engine(string dbPath, string schemaPath)
         {
             SQLitePCL.Batteries_V2.Init();
-            bool fresh = dbPath == ":memory:" || !File.Exists(dbPath) || new FileInfo(dbPath).Length == 0;
+            bool fresh = !File.Exists(dbPath) || new FileInfo(dbPath).Length == 0;
             db = new SqliteConnection("Data Source=" + dbPath);
             db.Open();
             Exec("PRAGMA foreign_keys = ON");
@@ -102,7 +102,7 @@ namespace SqlServer
             using (var cmd = db.CreateCommand()) { cmd.CommandText = sql; cmd.ExecuteNonQuery(); }
         }
 
-        static bool IsCreateProc(string text) => Regex.IsMatch(text, @"^(CREATE|ALTER)(\s+OR\s+ALTER)?\s+PROC(EDURE)?\b", I);
+        static bool IsCreateProc(string text) => Regex.IsMatch(text, @"^CREATE\s+PROCEDURE\b", I);
 
         /// <summary>Runs a T-SQL batch (SQL_BATCH or one batch of the schema file).</summary>
         public void RunBatch(string text, List<Result> results)
@@ -124,20 +124,14 @@ namespace SqlServer
                 for (int i = 2; i < args.Count; i++)
                     vars[args[i].Name] = new Var { Name = args[i].Name, Type = args[i].Type, Value = args[i].Value };
                 RunStatements(SplitStatements(StripComments((string)args[0].Value)), vars, results);
-                for (int i = 2; i < args.Count; i++)
-                    if (args[i].Output)
-                        outs.Add(new Output { Ordinal = i, Name = args[i].Name, Type = args[i].Type.Writable(), Value = vars[args[i].Name].Value });
                 return outs;
             }
-            var key = Regex.Replace(name, @"^(\[?dbo\]?\.)|[\[\]]", "", RegexOptions.IgnoreCase);
-            if (!procs.TryGetValue(key, out var proc))
+            if (!procs.TryGetValue(name, out var proc))
                 throw new SqlError(2812, $"Could not find stored procedure '{name}'.");
             var given = new Dictionary<Param, Arg>();
-            for (int i = 0; i < args.Count; i++)
+            foreach (var a in args)
             {
-                var a = args[i];
-                var p = string.IsNullOrEmpty(a.Name) ? (i < proc.Params.Count ? proc.Params[i] : null)
-                    : proc.Params.FirstOrDefault(x => x.Name.Equals(a.Name, StringComparison.OrdinalIgnoreCase));
+                var p = proc.Params.FirstOrDefault(x => x.Name.Equals(a.Name, StringComparison.OrdinalIgnoreCase));
                 if (p == null)
                     throw new SqlError(8145, $"{a.Name} is not a parameter for procedure {proc.Name}.");
                 if (a.Output && !p.Output)
@@ -160,22 +154,20 @@ namespace SqlServer
                 if (args[i].Output)
                 {
                     var p = given.First(g => g.Value == args[i]).Key;
-                    outs.Add(new Output { Ordinal = i, Name = p.Name, Type = vars[p.Name].Type.Writable(), Value = vars[p.Name].Value });
+                    outs.Add(new Output { Ordinal = i, Name = p.Name, Type = vars[p.Name].Type, Value = vars[p.Name].Value });
                 }
             return outs;
         }
 
         void Define(string text)
         {
-            var m = Regex.Match(text, @"^(?:CREATE|ALTER)(?:\s+OR\s+ALTER)?\s+PROC(?:EDURE)?\s+([\w\.\[\]]+)(.*?)\bAS\b(.*)$", I);
+            var m = Regex.Match(text, @"^CREATE\s+PROCEDURE\s+(\w+)(.*?)\bAS\b(.*)$", I);
             if (!m.Success) throw new SqlError(102, "Incorrect syntax near 'PROCEDURE'.");
-            var proc = new Proc { Name = Regex.Replace(m.Groups[1].Value, @"^(\[?dbo\]?\.)|[\[\]]", "", RegexOptions.IgnoreCase) };
-            var plist = m.Groups[2].Value.Trim();
-            if (plist.StartsWith("(") && plist.EndsWith(")")) plist = plist.Substring(1, plist.Length - 2);
-            foreach (var part in SplitTop(plist, ','))
+            var proc = new Proc { Name = m.Groups[1].Value };
+            foreach (var part in SplitTop(m.Groups[2].Value, ','))
             {
                 if (part.Trim().Length == 0) continue;
-                var pm = Regex.Match(part.Trim(), @"^(@\w+)\s+(?:AS\s+)?(\w+(?:\s*\([^)]*\))?)(?:\s*=\s*(.+?))?(\s+(?:OUTPUT|OUT))?(?:\s+READONLY)?$", I);
+                var pm = Regex.Match(part.Trim(), @"^(@\w+)\s+(\w+(?:\s*\([^)]*\))?)(?:\s*=\s*(.+?))?(\s+OUTPUT)?$", I);
                 if (!pm.Success) throw new SqlError(102, $"Incorrect syntax near '{part.Trim()}'.");
                 proc.Params.Add(new Param { Name = pm.Groups[1].Value, TypeName = pm.Groups[2].Value,
                     DefaultExpr = pm.Groups[3].Success ? pm.Groups[3].Value : null, Output = pm.Groups[4].Success });
@@ -192,17 +184,9 @@ namespace SqlServer
             long rowcount = 0;
             foreach (var s in statements)
             {
-                Match m;
-                if (Regex.IsMatch(s, @"^SET\s+(NOCOUNT|ANSI_\w+|QUOTED_IDENTIFIER|ARITHABORT|XACT_ABORT|TEXTSIZE|DATEFORMAT|LANGUAGE|CONCAT_NULL_YIELDS_NULL|TRANSACTION)\b", I))
-                    continue;
                 vars["@@ROWCOUNT"] = new Var { Name = "@__rowcount", Value = rowcount };
-                if ((m = Regex.Match(s, @"^DECLARE\s+(@\w+)\s+(?:AS\s+)?(\w+(?:\s*\([^)]*\))?)(?:\s*=\s*(.+))?$", I)).Success)
-                {
-                    var v = new Var { Name = m.Groups[1].Value, Type = TdsType.Parse(m.Groups[2].Value) };
-                    if (m.Groups[3].Success) v.Value = v.Type.Coerce(Scalar("SELECT " + Translate(m.Groups[3].Value), vars));
-                    vars[v.Name] = v;
-                }
-                else if ((m = Regex.Match(s, @"^SET\s+(@\w+)\s*=\s*(.+)$", I)).Success)
+                var m = Regex.Match(s, @"^SET\s+(@\w+)\s*=\s*(.+)$", I);
+                if (m.Success)
                 {
                     if (!vars.TryGetValue(m.Groups[1].Value, out var v) || v.Type == null)
                         throw new SqlError(137, $"Must declare the scalar variable \"{m.Groups[1].Value}\".");
@@ -213,7 +197,7 @@ namespace SqlServer
                 {
                     var r = Query(Translate(s), vars);
                     var kw = Regex.Match(s, @"^\s*(\w+)").Groups[1].Value.ToUpperInvariant();
-                    r.CurCmd = kw == "SELECT" || kw == "WITH" ? (ushort)0xC1 : kw == "INSERT" ? (ushort)0xC3
+                    r.CurCmd = kw == "SELECT" ? (ushort)0xC1 : kw == "INSERT" ? (ushort)0xC3
                         : kw == "DELETE" ? (ushort)0xC4 : kw == "UPDATE" ? (ushort)0xC5 : (ushort)0;
                     results.Add(r);
                     rowcount = r.Count;
@@ -301,21 +285,15 @@ namespace SqlServer
             switch (v)
             {
                 case null: return DBNull.Value;
-                case bool b: return b ? 1L : 0L;
-                case decimal d: return (double)d;
-                case float f: return (double)f;
                 case DateTime t: return t.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture);
-                case DateTimeOffset o: return o.ToString("yyyy-MM-dd HH:mm:ss.fffffff zzz", CultureInfo.InvariantCulture);
-                case Guid g: return g.ToString().ToUpperInvariant();
-                case TimeSpan ts: return ts.ToString();
-                case string _: case byte[] _: case double _: return v;
+                case string _: case double _: return v;
                 default: return Convert.ToInt64(v, CultureInfo.InvariantCulture);
             }
         }
 
         // ---- T-SQL text handling -------------------------------------------------------------
 
-        /// <summary>Splits T-SQL into pieces: code (true) or quoted text, bracketed names, comments (false).</summary>
+        /// <summary>Splits T-SQL into pieces: code (true) or quoted text, bracketed names, -- comments (false).</summary>
         static List<(bool code, string text)> Segments(string sql)
         {
             var list = new List<(bool, string)>();
@@ -324,12 +302,11 @@ namespace SqlServer
             {
                 char c = sql[i];
                 string two = i + 1 < sql.Length ? sql.Substring(i, 2) : "";
-                char close = c == '\'' ? '\'' : c == '[' ? ']' : c == '"' ? '"' : '\0';
-                if (close == '\0' && two != "--" && two != "/*") { i++; continue; }
+                char close = c == '\'' ? '\'' : c == '[' ? ']' : '\0';
+                if (close == '\0' && two != "--") { i++; continue; }
                 if (i > start) list.Add((true, sql.Substring(start, i - start)));
                 int j = i + 1;
                 if (two == "--") j = sql.IndexOf('\n', i) < 0 ? sql.Length - 1 : sql.IndexOf('\n', i);
-                else if (two == "/*") j = sql.IndexOf("*/", i + 2) < 0 ? sql.Length - 1 : sql.IndexOf("*/", i + 2) + 1;
                 else
                     while (j < sql.Length && !(sql[j] == close && !(close != ']' && j + 1 < sql.Length && sql[j + 1] == close))) j += sql[j] == close ? 2 : 1;
                 j = Math.Min(j + 1, sql.Length);
@@ -346,7 +323,7 @@ namespace SqlServer
         {
             var sb = new StringBuilder();
             foreach (var s in Segments(sql))
-                sb.Append(!s.code && (s.text.StartsWith("--") || s.text.StartsWith("/*")) ? " " : s.text);
+                sb.Append(!s.code && s.text.StartsWith("--") ? " " : s.text);
             return sb.ToString();
         }
 
@@ -375,15 +352,9 @@ namespace SqlServer
 
         static readonly (string pattern, string replacement)[] rewrites =
         {
-            (@"\bdbo\.", ""),
-            (@"\b(GETDATE|SYSDATETIME)\s*\(\s*\)|\bCURRENT_TIMESTAMP\b", "strftime('%Y-%m-%d %H:%M:%f','now','localtime')"),
-            (@"\b(GETUTCDATE|SYSUTCDATETIME)\s*\(\s*\)", "strftime('%Y-%m-%d %H:%M:%f','now')"),
-            (@"\bISNULL\s*\(", "IFNULL("),
-            (@"\bLEN\s*\(", "LENGTH("),
+            (@"\bGETDATE\s*\(\s*\)", "strftime('%Y-%m-%d %H:%M:%f','now','localtime')"),
             (@"@@ROWCOUNT\b", "@__rowcount"),
-            (@"\bSCOPE_IDENTITY\s*\(\s*\)|@@IDENTITY\b", "last_insert_rowid()"),
-            (@"\b(tiny|small|big)?int\s+IDENTITY\s*\(\s*\d+\s*,\s*\d+\s*\)", "INTEGER"),
-            (@"\b(NON)?CLUSTERED\b", ""),
+            (@"\bint\s+IDENTITY\s*\(\s*\d+\s*,\s*\d+\s*\)", "INTEGER"),
             (@"\(\s*max\s*\)", "(-1)"),
         };
 
@@ -401,15 +372,11 @@ namespace SqlServer
                     continue;
                 }
                 if (segs[k].code)
-                {
                     foreach (var (p, rep) in rewrites) text = Regex.Replace(text, p, rep, RegexOptions.IgnoreCase);
-                    if (k + 1 < segs.Count && segs[k + 1].text.StartsWith("'"))
-                        text = Regex.Replace(text, @"(^|[^\w@#$])N$", "$1", RegexOptions.IgnoreCase);
-                }
                 sb.Append(text);
             }
             var sql = sb.ToString();
-            var top = Regex.Match(sql, @"^(\s*SELECT\s+(?:DISTINCT\s+)?)TOP\s*(?:\(\s*(\d+)\s*\)|(\d+))\s+", RegexOptions.IgnoreCase);
+            var top = Regex.Match(sql, @"^(\s*SELECT\s+)TOP\s*(?:\(\s*(\d+)\s*\)|(\d+))\s+", RegexOptions.IgnoreCase);
             if (top.Success)
                 sql = top.Groups[1].Value + sql.Substring(top.Length) + " LIMIT " + top.Groups[2].Value + top.Groups[3].Value;
             return sql;

@@ -2,7 +2,7 @@
 // machines. It listens on a loopback port and speaks enough of TDS 7.x for System.Data.SqlClient:
 // PRELOGIN (no encryption), LOGIN7, RPC calls of stored procedures and sp_executesql, SQL batches
 // and attention. The work is done by Engine on SQLite, from the schema file database/DB_VELVALIN.sql.
-//   mono build/SqlServer.exe --port 14330 --db PATH [--schema database/DB_VELVALIN.sql]
+//   mono build/SqlServer.exe --port 14330 --db PATH --schema database/DB_VELVALIN.sql
 // It prints "SqlServer listening on 127.0.0.1:PORT" when ready, and stops on a line on stdin.
 using System;
 using System.Collections.Generic;
@@ -21,6 +21,7 @@ namespace SqlServer
 
         static int Main(string[] args)
         {
+            const string usage = "usage: SqlServer.exe --port N --db PATH --schema FILE";
             int port = 14330;
             string dbPath = "DB_VELVALIN.db", schema = null;
             for (int i = 0; i + 1 < args.Length; i += 2)
@@ -28,14 +29,9 @@ namespace SqlServer
                 if (args[i] == "--port") port = int.Parse(args[i + 1]);
                 else if (args[i] == "--db") dbPath = args[i + 1];
                 else if (args[i] == "--schema") schema = args[i + 1];
-                else { Console.Error.WriteLine("usage: SqlServer.exe --port N --db PATH [--schema FILE]"); return 2; }
+                else { Console.Error.WriteLine(usage); return 2; }
             }
-            if (schema == null)
-            {
-                schema = Path.Combine("database", "DB_VELVALIN.sql");
-                if (!File.Exists(schema))
-                    schema = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "database", "DB_VELVALIN.sql");
-            }
+            if (schema == null) { Console.Error.WriteLine(usage); return 2; }
             engine = new Engine(dbPath, schema);
             var listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
