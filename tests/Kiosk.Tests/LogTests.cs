@@ -58,7 +58,7 @@ namespace Kiosk.Tests
         {
             using (var kiosk = new KioskHost())
             {
-                kiosk.Execute("UPDATE TB_DEVICE SET isRestart = 1");
+                kiosk.Execute("UPDATE TB_DEVICE SET isRestart = @p0", 1);
 
                 kiosk.RunLog(o => File.Exists(kiosk.ShutdownLog));
 
@@ -72,7 +72,7 @@ namespace Kiosk.Tests
         {
             using (var kiosk = new KioskHost())
             {
-                kiosk.Execute("UPDATE TB_DEVICE SET isExeRestart = 1");
+                kiosk.Execute("UPDATE TB_DEVICE SET isExeRestart = @p0", 1);
                 // Start.exe here is a script that leaves a mark when it is run; the real one
                 // restarts the kiosk.
                 string start = Path.Combine(kiosk.ProgramDir, "Start.exe");
