@@ -1,7 +1,7 @@
 // Stand-in for server.exe, the biometric photo server (face check, background removal, cropping), which can't be had here.
 // It answers the kiosk's POST http://127.0.0.1:7000/velvalin_biometric (JSON ServerRequest in, JSON ServerResponse out):
 // Status is true when Base64Captured decodes to a JPEG or PNG photo with a size in its header, and the
-// photo goes back unchanged as Base64Captured and Base64FaceMesh. It runs until the process is killed.
+// photo goes back unchanged as Base64Captured, Base64FaceMesh and Base64Email. It runs until the process is killed.
 using System;
 using System.IO;
 using System.Net;
@@ -20,6 +20,7 @@ namespace Server
         public bool Status { get; set; }
         public string Base64Captured { get; set; }
         public string Base64FaceMesh { get; set; }
+        public string Base64Email { get; set; }
     }
 
     class Program
@@ -63,6 +64,7 @@ namespace Server
                 response.Status = true;
                 response.Base64Captured = photo;
                 response.Base64FaceMesh = photo;
+                response.Base64Email = photo;
             }
             Console.WriteLine("velvalin_biometric: " + (kind ?? "no photo"));
 
