@@ -94,25 +94,33 @@ namespace Log
 
         /// <summary>
         /// Writes an error text for this device to the central database. It opens its own
-        /// connection, so a failure here raises a new exception inside the caller's catch block.
+        /// connection. It runs inside the callers' catch blocks on timer threads, so a failure here
+        /// (the database is unreachable) goes only to the console and does not end the process.
         /// </summary>
         static void SendReport(String text) 
         {
-            using (SqlConnection conn = new SqlConnection(Paths.ConnectionVelvalinDB))
+            try
             {
-                conn.Open();
-
-                using (SqlCommand cmd = new SqlCommand("ADD_LOG_ERROR", conn))
+                using (SqlConnection conn = new SqlConnection(Paths.ConnectionVelvalinDB))
                 {
-                    cmd.CommandType = CommandType.StoredProcedure;
+                    conn.Open();
 
-                    cmd.Parameters.Add("@iDeviceID", SqlDbType.Int).Value = DeviceId;
-                    // A size of -1 maps to NVARCHAR(MAX), so an exception message of any length
-                    // fits.
-                    cmd.Parameters.Add("@Text", SqlDbType.NVarChar, -1).Value = text;
+                    using (SqlCommand cmd = new SqlCommand("ADD_LOG_ERROR", conn))
+                    {
+                        cmd.CommandType = CommandType.StoredProcedure;
 
-                    cmd.ExecuteNonQuery();
+                        cmd.Parameters.Add("@iDeviceID", SqlDbType.Int).Value = DeviceId;
+                        // A size of -1 maps to NVARCHAR(MAX), so an exception message of any length
+                        // fits.
+                        cmd.Parameters.Add("@Text", SqlDbType.NVarChar, -1).Value = text;
+
+                        cmd.ExecuteNonQuery();
+                    }
                 }
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex.Message);
             }
         }
 
@@ -509,7 +517,7 @@ namespace Log
         /// <summary>
         /// Inserts one row. The values are passed as strings, and SqlClient converts them to the
         /// declared SQL types when the command runs. Text that is not numeric in iPrice,
-        /// iSelectedMenu or UnixTime throws, and that ends the whole upload run.
+        /// iSelectedMenu or UnixTime throws; the sender reports that row and goes on with the next.
         /// </summary>
         static void AddValidatorAccountingLog(DataRow row)
         {
@@ -556,19 +564,39 @@ namespace Log
 
                 foreach (DataRow row in temp.Rows)
                 {
-                    // A row whose time equals the server's last time is skipped too. A second
-                    // local record with exactly the same second as the last uploaded one is never
-                    // sent.
-                    if (Convert.ToInt64(row["UnixTime"]) <= Convert.ToInt64(last.Rows[0]["UnixTime"]))
-                        continue;
+                    try
+                    {
+                        // A row whose time equals the server's last time is skipped too. A second
+                        // local record with exactly the same second as the last uploaded one is never
+                        // sent.
+                        if (Convert.ToInt64(row["UnixTime"]) <= Convert.ToInt64(last.Rows[0]["UnixTime"]))
+                            continue;
 
-                    AddValidatorAccountingLog(row);
+                        AddValidatorAccountingLog(row);
+                    }
+                    catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException)
+                    {
+                        Console.WriteLine(ex.Message);
+
+                        SendReport("ValidatorTimerCallback:" + ex.Message);
+                    }
                 }
             }
             else
             {
                 foreach (DataRow row in GetValidatorAccountingLog().Rows)
-                    AddValidatorAccountingLog(row);
+                {
+                    try
+                    {
+                        AddValidatorAccountingLog(row);
+                    }
+                    catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException)
+                    {
+                        Console.WriteLine(ex.Message);
+
+                        SendReport("ValidatorTimerCallback:" + ex.Message);
+                    }
+                }
             }
         }
 
@@ -666,16 +694,36 @@ namespace Log
 
                 foreach (DataRow row in temp.Rows)
                 {
-                    if (Convert.ToInt64(row["UnixTime"]) <= Convert.ToInt64(last.Rows[0]["UnixTime"]))
-                        continue;
+                    try
+                    {
+                        if (Convert.ToInt64(row["UnixTime"]) <= Convert.ToInt64(last.Rows[0]["UnixTime"]))
+                            continue;
 
-                    AddBarcodeAccountingLog(row);
+                        AddBarcodeAccountingLog(row);
+                    }
+                    catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException)
+                    {
+                        Console.WriteLine(ex.Message);
+
+                        SendReport("BarcodeTimerCallback:" + ex.Message);
+                    }
                 }
             }
             else
             {
                 foreach (DataRow row in GetBarcodeAccountingLog().Rows)
-                    AddBarcodeAccountingLog(row);
+                {
+                    try
+                    {
+                        AddBarcodeAccountingLog(row);
+                    }
+                    catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException)
+                    {
+                        Console.WriteLine(ex.Message);
+
+                        SendReport("BarcodeTimerCallback:" + ex.Message);
+                    }
+                }
             }
         }
 
@@ -802,16 +850,36 @@ namespace Log
 
                 foreach (DataRow row in temp.Rows)
                 {
-                    if (Convert.ToInt64(row["UnixTime"]) <= Convert.ToInt64(last.Rows[0]["UnixTime"]))
-                        continue;
+                    try
+                    {
+                        if (Convert.ToInt64(row["UnixTime"]) <= Convert.ToInt64(last.Rows[0]["UnixTime"]))
+                            continue;
 
-                    AddCreditCardAccountingLog(row);
+                        AddCreditCardAccountingLog(row);
+                    }
+                    catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException)
+                    {
+                        Console.WriteLine(ex.Message);
+
+                        SendReport("CreditCardTimerCallback:" + ex.Message);
+                    }
                 }
             }
             else
             {
                 foreach (DataRow row in GetCreditCardAccountingLog().Rows)
-                    AddCreditCardAccountingLog(row);
+                {
+                    try
+                    {
+                        AddCreditCardAccountingLog(row);
+                    }
+                    catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException)
+                    {
+                        Console.WriteLine(ex.Message);
+
+                        SendReport("CreditCardTimerCallback:" + ex.Message);
+                    }
+                }
             }
         }
         
@@ -907,16 +975,36 @@ namespace Log
 
                 foreach (DataRow row in temp.Rows)
                 {
-                    if (Convert.ToInt64(row["UnixTime"]) <= Convert.ToInt64(last.Rows[0]["UnixTime"]))
-                        continue;
+                    try
+                    {
+                        if (Convert.ToInt64(row["UnixTime"]) <= Convert.ToInt64(last.Rows[0]["UnixTime"]))
+                            continue;
 
-                    AddGatewayAccountingLog(row);
+                        AddGatewayAccountingLog(row);
+                    }
+                    catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException)
+                    {
+                        Console.WriteLine(ex.Message);
+
+                        SendReport("GatewayTimerCallback:" + ex.Message);
+                    }
                 }
             }
             else
             {
                 foreach (DataRow row in GetGatewayAccountingLog().Rows)
-                    AddGatewayAccountingLog(row);
+                {
+                    try
+                    {
+                        AddGatewayAccountingLog(row);
+                    }
+                    catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException)
+                    {
+                        Console.WriteLine(ex.Message);
+
+                        SendReport("GatewayTimerCallback:" + ex.Message);
+                    }
+                }
             }
         }
 
@@ -1012,16 +1100,36 @@ namespace Log
 
                 foreach (DataRow row in temp.Rows)
                 {
-                    if (Convert.ToInt64(row["UnixTime"]) <= Convert.ToInt64(last.Rows[0]["UnixTime"]))
-                        continue;
+                    try
+                    {
+                        if (Convert.ToInt64(row["UnixTime"]) <= Convert.ToInt64(last.Rows[0]["UnixTime"]))
+                            continue;
 
-                    AddFreepassAccountingLog(row);
+                        AddFreepassAccountingLog(row);
+                    }
+                    catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException)
+                    {
+                        Console.WriteLine(ex.Message);
+
+                        SendReport("FreepassTimerCallback:" + ex.Message);
+                    }
                 }
             }
             else
             {
                 foreach (DataRow row in GetFreepassAccountingLog().Rows)
-                    AddFreepassAccountingLog(row);
+                {
+                    try
+                    {
+                        AddFreepassAccountingLog(row);
+                    }
+                    catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException)
+                    {
+                        Console.WriteLine(ex.Message);
+
+                        SendReport("FreepassTimerCallback:" + ex.Message);
+                    }
+                }
             }
         }
 
@@ -1116,16 +1224,36 @@ namespace Log
 
                 foreach (DataRow row in temp.Rows)
                 {
-                    if (Convert.ToInt64(row["UnixTime"]) <= Convert.ToInt64(last.Rows[0]["UnixTime"]))
-                        continue;
+                    try
+                    {
+                        if (Convert.ToInt64(row["UnixTime"]) <= Convert.ToInt64(last.Rows[0]["UnixTime"]))
+                            continue;
 
-                    AddCampainAccountingLog(row);
+                        AddCampainAccountingLog(row);
+                    }
+                    catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException)
+                    {
+                        Console.WriteLine(ex.Message);
+
+                        SendReport("CampainTimerCallback:" + ex.Message);
+                    }
                 }
             }
             else
             {
                 foreach (DataRow row in GetCampainAccountingLog().Rows)
-                    AddCampainAccountingLog(row);
+                {
+                    try
+                    {
+                        AddCampainAccountingLog(row);
+                    }
+                    catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException)
+                    {
+                        Console.WriteLine(ex.Message);
+
+                        SendReport("CampainTimerCallback:" + ex.Message);
+                    }
+                }
             }
         }
 
@@ -1217,16 +1345,36 @@ namespace Log
 
                 foreach (DataRow row in temp.Rows)
                 {
-                    if (Convert.ToInt64(row["UnixTime"]) <= Convert.ToInt64(last.Rows[0]["UnixTime"]))
-                        continue;
+                    try
+                    {
+                        if (Convert.ToInt64(row["UnixTime"]) <= Convert.ToInt64(last.Rows[0]["UnixTime"]))
+                            continue;
 
-                    AddBiometricCountryUsageLog(row);
+                        AddBiometricCountryUsageLog(row);
+                    }
+                    catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException)
+                    {
+                        Console.WriteLine(ex.Message);
+
+                        SendReport("BiometricCountryUsageTimerCallback:" + ex.Message);
+                    }
                 }
             }
             else
             {
                 foreach (DataRow row in GetBiometricCountryUsageLog().Rows)
-                    AddBiometricCountryUsageLog(row);
+                {
+                    try
+                    {
+                        AddBiometricCountryUsageLog(row);
+                    }
+                    catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException)
+                    {
+                        Console.WriteLine(ex.Message);
+
+                        SendReport("BiometricCountryUsageTimerCallback:" + ex.Message);
+                    }
+                }
             }
         }
 

@@ -49,6 +49,9 @@ namespace Kiosk.Tests
         }
 
         public readonly int DeviceId;
+
+        /// <summary>Log's exit code in the last RunLog: 0 when it ended on the line from standard input.</summary>
+        public int ExitCode { get; private set; }
         public readonly Process Sunshine;
 
         /// <summary>The kiosk's own path for a Paths folder of this machine.</summary>
@@ -104,6 +107,8 @@ namespace Kiosk.Tests
                 try { log.StandardInput.WriteLine(); } catch (IOException) { }
                 if (!log.WaitForExit(10000))
                     log.Kill();
+                log.WaitForExit();
+                ExitCode = log.ExitCode;
             }
             lock (output) return output.ToString();
         }

@@ -2,6 +2,7 @@ using Const;
 using System;
 using System.Diagnostics;
 using System.IO;
+using Tests;
 using Xunit;
 
 namespace Kiosk.Tests
@@ -119,18 +120,37 @@ namespace Kiosk.Tests
         }
 
         [Fact]
-        public void Failed_upload_is_reported_to_the_database()
+        public void Failed_upload_is_reported_to_the_database_and_the_later_lines_still_go_up()
         {
             using (var kiosk = new KioskHost())
             {
-                kiosk.Seed(Paths.LogValidatorAccountingFolder, "2026-12-13.txt", "ten;EUR;1;1765600000");
+                kiosk.Seed(Paths.LogValidatorAccountingFolder, "2026-12-13.txt", "ten;EUR;1;1765600000", "10;EUR;1;1765600100");
 
-                kiosk.RunLog(o => kiosk.Query("SELECT * FROM TB_ERROR_LOG").Rows.Count > 0);
+                kiosk.RunLog(o => o.Contains("UPDATE: Validator Accounting"));
 
                 var error = kiosk.Query("SELECT DeviceId, Text FROM TB_ERROR_LOG").Rows[0];
                 Assert.Equal(kiosk.DeviceId, Convert.ToInt32(error["DeviceId"]));
                 Assert.StartsWith("ValidatorTimerCallback:", (string)error["Text"]);
-                Assert.Equal(0, Count(kiosk, "TB_LOG_ACCOUNTING_MONEY"));
+                var rows = kiosk.Query("SELECT iPrice FROM TB_LOG_ACCOUNTING_MONEY WHERE iDeviceID = @p0", kiosk.DeviceId).Rows;
+                Assert.Equal(1, rows.Count);
+                Assert.Equal(10, Convert.ToInt32(rows[0][0]));
+            }
+        }
+
+        [Fact]
+        public void Unreachable_database_leaves_Log_running()
+        {
+            using (var kiosk = new KioskHost())
+            {
+                // Nothing listens on the port; each upload and each error report fails to connect.
+                string config = Path.Combine(kiosk.ProgramDir, "Log.exe.config");
+                File.WriteAllText(config, File.ReadAllText(config).Replace(kiosk.ConnectionString,
+                    "Data Source=127.0.0.1," + SqlServerStandIn.FreePort() + ";Initial Catalog=DB_VELVALIN;User ID=kiosk;Password=kiosk;Connection Timeout=2;Pooling=false"));
+                var until = DateTime.Now.AddSeconds(10);
+
+                kiosk.RunLog(o => DateTime.Now > until);
+
+                Assert.Equal(0, kiosk.ExitCode);
             }
         }
 
