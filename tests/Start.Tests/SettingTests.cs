@@ -34,14 +34,7 @@ namespace Start.Tests
                     db.Execute("INSERT INTO TB_COUNTRIES (Country, IdentyCode, PassportCode, VisaCode, VesCode) VALUES (@p0, @p1, @p2, @p3, @p4)", "TR", "T1", "T2", "T3", "T4");
                     db.Execute("INSERT INTO TB_COUNTRIES (Country, IdentyCode, PassportCode, VisaCode, VesCode) VALUES (@p0, @p1, @p2, @p3, @p4)", "DE", "D1", "D2", "D3", "D4");
 
-                    // Start reads DB_VELVALINEntities from its App.config, the test's config file. Start
-                    // runs in a domain of its own, whose copy of that file points at the stand-in.
-                    string config = Path.Combine(dir, "Start.config");
-                    File.WriteAllText(config, Regex.Replace(File.ReadAllText(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile), "Data Source=[^;]*", "Data Source=127.0.0.1," + db.Port));
-                    var start = AppDomain.CreateDomain("Start", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
-                    start.SetData("dir", dir);
-                    start.DoCallBack(LoadWithoutWpf);
-                    AppDomain.Unload(start);
+                    LoadInStart(db, dir, "KIOSK-A");
                 }
 
                 var ini = new FileIniDataParser().ReadFile(Path.Combine(dir, "settings.ini"), Encoding.UTF8);
@@ -60,6 +53,47 @@ namespace Start.Tests
             }
         }
 
+        // A device with no group still gets its settings, with an empty sGroup. A device that is not
+        // in the database leaves settings.ini as it was, and the failure is in the system error log.
+        [Fact]
+        public void Load_without_a_group_or_without_a_device_row()
+        {
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "start-" + Path.GetRandomFileName())).FullName;
+            try
+            {
+                using (var db = new SqlServerStandIn(Path.Combine(dir, "db.sqlite")))
+                {
+                    db.Execute("INSERT INTO TB_DEVICE (sDevice, Theme) VALUES (@p0, @p1)", "KIOSK-C", "Green");
+                    LoadInStart(db, dir, "KIOSK-C");
+                    var ini = new FileIniDataParser().ReadFile(Path.Combine(dir, "settings.ini"), Encoding.UTF8);
+                    Assert.Equal("KIOSK-C|Green|", string.Join("|", new[] { "sDevice", "Theme", "sGroup" }.Select(k => ini["AYARLAR"][k])));
+
+                    File.WriteAllText(Path.Combine(dir, "settings.ini"), "[AYARLAR]\nsDevice = KIOSK-X\n");
+                    LoadInStart(db, dir, "KIOSK-X");
+                    Assert.Equal("[AYARLAR]\nsDevice = KIOSK-X\n", File.ReadAllText(Path.Combine(dir, "settings.ini")));
+                    Assert.StartsWith("LoadFromDatabase:", File.ReadAllText(Directory.GetFiles(dir, "*.txt").Single()));
+                }
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        // Start reads DB_VELVALINEntities from its App.config, the test's config file. Start runs
+        // in a domain of its own, whose copy of that file points at the stand-in; settings.ini and
+        // the system error log are in dir.
+        static void LoadInStart(SqlServerStandIn db, string dir, string device)
+        {
+            string config = Path.Combine(dir, "Start.config");
+            File.WriteAllText(config, Regex.Replace(File.ReadAllText(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile), "Data Source=[^;]*", "Data Source=127.0.0.1," + db.Port));
+            var start = AppDomain.CreateDomain("Start", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
+            start.SetData("dir", dir);
+            start.SetData("device", device);
+            start.DoCallBack(LoadWithoutWpf);
+            AppDomain.Unload(start);
+        }
+
         // In Start's domain. Mono has no WPF, and MainWindow derives from its Window: an empty
         // stand-in type lets it load (where WPF exists this handler is never asked). A method of
         // its own touches MainWindow, so the handler is in place before that type is loaded.
@@ -75,13 +109,14 @@ namespace Start.Tests
                     module.DefineType(type, TypeAttributes.Public).CreateType();
                 return wpf;
             };
-            Load("KIOSK-A");
+            Load();
         }
 
-        static void Load(string device)
+        static void Load()
         {
             Paths.SettingsIniPath = Path.Combine((string)AppDomain.CurrentDomain.GetData("dir"), "settings.ini");
-            MainWindow.DeviceName = device;
+            Paths.LogSystemErrorFolder = (string)AppDomain.CurrentDomain.GetData("dir");
+            MainWindow.DeviceName = (string)AppDomain.CurrentDomain.GetData("device");
             Setting.Instance.LoadFromDatabase();
         }
 

@@ -27,7 +27,8 @@ namespace Start.Statics
 
         /// <summary>
         /// Rebuilds the settings INI from the database rows of the device named in
-        /// MainWindow.DeviceName. Any exception ends the load with no report to the caller.
+        /// MainWindow.DeviceName. Any exception ends the load with the file as it was, and is
+        /// written to the system error log.
         /// </summary>
         public void LoadFromDatabase()
         {
@@ -42,9 +43,6 @@ namespace Start.Statics
                         .FirstOrDefault(d => d.sDevice ==
                         MainWindow.DeviceName);
 
-                    // The file is emptied before anything is written, so a failure after this
-                    // point leaves it empty.
-                    File.WriteAllText(Paths.SettingsIniPath, string.Empty);
                     IniParser.FileIniDataParser Parser = new IniParser.FileIniDataParser();
                     IniParser.Model.IniData Data = new IniParser.Model.IniData();
 
@@ -65,15 +63,15 @@ namespace Start.Statics
                     }
 
                     // Only the first group match is used, so a device with several groups gets one
-                    // sGroup.
+                    // sGroup; a device with no group gets an empty one.
                     var groupMatch =
                         db.TB_DEVICE_GROUP_MATCH
                         .FirstOrDefault(g => g.iDeviceID == device.iID);
 
-                    var group =
+                    var group = groupMatch == null ? null :
                         db.TB_GROUP
                         .FirstOrDefault(g => g.iID == groupMatch.iGroupID);
-                    Data["AYARLAR"]["sGroup"] = (group.sGroup.ToString());
+                    Data["AYARLAR"]["sGroup"] = (group?.sGroup?.ToString() ?? string.Empty);
 
                     var deviceLanguages =
                         db.TB_DEVICE_LANGUAGES
@@ -117,12 +115,16 @@ namespace Start.Statics
                         Data["DEKUPE"][code.Country + "_" + "Vesikalık"] = code.VesCode;
                     }
 
-                    // All sections are written in this single call at the end.
+                    // The file is emptied only now, so a failure above leaves it as it was. All
+                    // sections are written in this single call at the end.
+                    File.WriteAllText(Paths.SettingsIniPath, string.Empty);
                     Parser.WriteFile(Paths.SettingsIniPath, Data);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                File.AppendAllText(Path.Combine(Paths.LogSystemErrorFolder, DateTime.Now.ToString("yyyy-MM-dd") + ".txt"),
+                    "LoadFromDatabase:" + ex.Message + ";" + DateTimeOffset.UtcNow.ToUnixTimeSeconds() + Environment.NewLine);
             }
         }
     }
