@@ -2,6 +2,7 @@ using Sunshine_v5.Enums;
 using Sunshine_v5.Services;
 using Sunshine_v5.Utilities;
 using System;
+using System.Configuration;
 using System.Threading.Tasks;
 
 namespace Sunshine_v5.Managers
@@ -137,9 +138,9 @@ namespace Sunshine_v5.Managers
                         break;
 
                     case BARCODE_STATUS_TYPE.SETTING:
-                        // Only the exact fixed code opens the settings menu. Anything else,
-                        // including empty, navigates back.
-                        if (string.IsNullOrEmpty(Code) || Code.Equals("3686") == false)
+                        // Only the exact code of the SettingCode setting (Sunshine-v5.exe.config)
+                        // opens the settings menu. Anything else, including empty, navigates back.
+                        if (string.IsNullOrEmpty(Code) || Code.Equals(ConfigurationManager.AppSettings["SettingCode"]) == false)
                         {
                             NavigationManager.Instance.Previous();
                             return;

@@ -183,14 +183,16 @@ namespace Sunshine_v5.Popups
                             var emailImage = string.Empty;
                             if (!string.IsNullOrEmpty(result.Base64Email)) emailImage = ImageHelper.SaveImage(MenuType.BIOMETRIC, IMAGE_TYPE.EMAIL, ImageHelper.Base64ToImage(result.Base64Email));
 
-                            using (Bitmap fileImpression = (Bitmap)System.Drawing.Image.FromFile(impression).Clone())
+                            using (var impressionFile = System.Drawing.Image.FromFile(impression))
+                            using (Bitmap fileImpression = (Bitmap)impressionFile.Clone())
                             {
                                 BiometricManager.Instance.BiometricResult = ImageHelper.ToBitmapImage(fileImpression);
                                 BiometricManager.Instance.BiometricResultVisibility = Visibility.Visible;
                                 BiometricManager.Instance.BiometricWaitingVisibility = Visibility.Hidden;
                             }
 
-                            using (Bitmap filePreview = (Bitmap)System.Drawing.Image.FromFile(preview).Clone())
+                            using (var previewFile = System.Drawing.Image.FromFile(preview))
+                            using (Bitmap filePreview = (Bitmap)previewFile.Clone())
                             {
                                 Bitmap paper = ImageHelper.WhitePaper(1200, 1800);
                                 using (Graphics graphics = Graphics.FromImage(paper))
@@ -203,7 +205,18 @@ namespace Sunshine_v5.Popups
                             }
                         }
                     }
-                });
+                }).ContinueWith(task =>
+                {
+                    // The server could not be reached or sent no usable answer: as a refused photo.
+                    LogHelper.Instance.Add(new LogModel()
+                    {
+                        Type = LOG_TYPE.SYSTEM_ERROR,
+                        Message = task.Exception.GetBaseException().Message,
+                    });
+
+                    NavigationManager.Instance.Next(MENU_TYPE.INVALID);
+                    Dispatcher.Invoke(() => this.Close());
+                }, TaskContinuationOptions.OnlyOnFaulted);
             }
             catch (Exception Ex)
             {

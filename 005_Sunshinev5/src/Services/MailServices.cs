@@ -5,6 +5,7 @@ using Sunshine_v5.Statics;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Configuration;
 using System.Net;
 using System.Net.Mail;
 using System.Windows;
@@ -66,25 +67,29 @@ namespace Sunshine_v5.Services
         {
             try
             {
-                SmtpClient client = new SmtpClient();
-                client.Port = 587;
-                client.Host = "mail.photokiosk.example";
-                client.EnableSsl = true;
-                client.DeliveryMethod = SmtpDeliveryMethod.Network;
-                client.UseDefaultCredentials = false;
-                client.Credentials = new NetworkCredential("kiosk@photokiosk.example", "<SMTP_PASSWORD>");
+                using (SmtpClient client = new SmtpClient())
+                using (MailMessage mailMessage = new MailMessage())
+                {
+                    client.Port = 587;
+                    client.Host = "mail.photokiosk.example";
+                    client.EnableSsl = true;
+                    client.DeliveryMethod = SmtpDeliveryMethod.Network;
+                    client.UseDefaultCredentials = false;
+                    // The account is read from the SmtpUser and SmtpPassword settings of Sunshine-v5.exe.config.
+                    client.Credentials = new NetworkCredential(ConfigurationManager.AppSettings["SmtpUser"], ConfigurationManager.AppSettings["SmtpPassword"]);
 
-                MailMessage mailMessage = new MailMessage();
-                mailMessage.From = new MailAddress("kiosk@photokiosk.example");
-                foreach (string s in SendTo) mailMessage.To.Add(s);
-                foreach (string s in Attachments) mailMessage.Attachments.Add(new Attachment(s));
+                    mailMessage.From = new MailAddress("kiosk@photokiosk.example");
+                    foreach (string s in SendTo) mailMessage.To.Add(s);
+                    foreach (string s in Attachments) mailMessage.Attachments.Add(new Attachment(s));
 
-                mailMessage.Subject = sTitle;
-                mailMessage.IsBodyHtml = isBodyHTML;
-                mailMessage.Body = sContent;
+                    mailMessage.Subject = sTitle;
+                    mailMessage.IsBodyHtml = isBodyHTML;
+                    mailMessage.Body = sContent;
 
-                client.SendCompleted += new SendCompletedEventHandler(SendCompletedCallback);
-                client.SendAsync(mailMessage, "velvalin");
+                    // Send returns once the server has taken the mail and throws when it refuses it,
+                    // so true means sent; the attachment's file is released when this block ends.
+                    client.Send(mailMessage);
+                }
 
                 return true;
             }
@@ -98,14 +103,6 @@ namespace Sunshine_v5.Services
 
                 return false;
             }
-        }
-
-        private static void SendCompletedCallback(object sender, AsyncCompletedEventArgs e)
-        {
-            string userState = (string)e.UserState;
-            if (e.Cancelled) Console.WriteLine("[{0}] Send canceled.", userState);
-            if (e.Error != null) Console.WriteLine("[{0}] {1}", userState, e.Error.ToString());
-            else Console.WriteLine("Message sent.");
         }
     }
 }

@@ -536,9 +536,9 @@ namespace Sunshine_v5.Utilities
             request.UseBinary = useBinary;
             request.Credentials = new NetworkCredential(Const.Paths.FTPUser, Const.Paths.FTPPassword);
 
-            FtpWebResponse response = (FtpWebResponse)request.GetResponse();
-            Stream stream = response.GetResponseStream();
-            StreamReader reader = new StreamReader(stream);
+            using (FtpWebResponse response = (FtpWebResponse)request.GetResponse())
+            using (Stream stream = response.GetResponseStream())
+            using (StreamReader reader = new StreamReader(stream))
             using (FileStream fs = new FileStream(destinationPath, FileMode.Create))
             {
                 long length = response.ContentLength;

@@ -55,6 +55,12 @@ namespace Sunshine_v5.Utilities.Hugin
         /// </summary>
         private System.Timers.Timer Receiver { get; set; } = new System.Timers.Timer();
 
+        /// <summary>
+        /// Held by the tick that is reading, so ticks never read the stream or change Counter and
+        /// PaymentModel at the same time.
+        /// </summary>
+        private readonly object Receiving = new object();
+
         public event EventHandler Connected;
 
         public event EventHandler Disconnected;
@@ -129,7 +135,10 @@ namespace Sunshine_v5.Utilities.Hugin
             try
             {
                 TcpListener listener = (TcpListener)result.AsyncState;
-                this.Client = listener.EndAcceptTcpClient(result);
+                TcpClient client = listener.EndAcceptTcpClient(result);
+                // A reconnecting terminal replaces the earlier connection, which is closed.
+                this.Client?.Close();
+                this.Client = client;
                 this.ClientStream = this.Client.GetStream();
                 // Read gives up after 3 s. The timeout surfaces as an IOException, which the timer
                 // tick swallows, leaving bytesRead at 0.
@@ -269,8 +278,8 @@ namespace Sunshine_v5.Utilities.Hugin
                 var msg_FF8A7C = "544553543030303032363036FF8A722CDF820803#siraDFEE020101DFEE0E06";
                 msg_FF8A7C = msg_FF8A7C.Replace("#sira", this.Counter.ToString().PadLeft(6, '0'));
                 // The amount field is declared as six bytes (DFEE0E06), hence 12 digits. For price
-                // "15": 15 × 100 = 1500, which becomes "000000001500".
-                string text = (decimal.Parse(price) * 100m).ToString().Replace(".", "").Replace(",", "")
+                // "15": 15 × 100 = 1500, which becomes "000000001500"; "15.5" becomes 1550.
+                string text = decimal.ToInt64(decimal.Parse(price) * 100m).ToString()
                     .PadLeft(12, '0');
                 msg_FF8A7C = msg_FF8A7C + text + "DFEE0D0102DFED0900DFEE3609FFFFFFFFFFFFFFFFFF";
                 // The length byte counts bytes, so the number of hex characters is halved.
@@ -350,6 +359,9 @@ namespace Sunshine_v5.Utilities.Hugin
             }
             if (this.IsConnected)
             {
+                // A Read can block for up to 3 s while the timer fires every 400 ms; a tick that
+                // finds the previous one still reading leaves the stream to it.
+                if (!Monitor.TryEnter(this.Receiving)) return;
                 try
                 {
                     int bytesRead = 0;
@@ -979,6 +991,10 @@ namespace Sunshine_v5.Utilities.Hugin
                     {
                         Exception = ex.Message
                     });
+                }
+                finally
+                {
+                    Monitor.Exit(this.Receiving);
                 }
             }
         }

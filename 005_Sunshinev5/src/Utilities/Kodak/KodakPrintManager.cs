@@ -51,11 +51,13 @@ namespace Sunshine_v5.Utilities.Kodak
 
         #region Print Functions
         /// <summary>
-        /// Returns false and calls EKPrintOutorClear(0) on any exception. Both the image and the
-        /// parameter structures are rebuilt on every call.
+        /// Returns false and calls EKPrintOutorClear(0) on any exception and on a send the printer
+        /// refuses. Both the image and the parameter structures are rebuilt on every call; the
+        /// image is released at the end, so the file is not held.
         /// </summary>
         public bool PrintImage(string filePath, int copies, bool multicut)
         {
+            Image img = null;
             try
             {
                 Statics.LogHelper.Instance.SLog("Function: Kodak:PrintImage - Status: Start-" + filePath + "-" + copies + "-" + multicut);
@@ -68,7 +70,7 @@ namespace Sunshine_v5.Utilities.Kodak
                 EncoderParameter qualityParam = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, 100L);
                 ep.Param[0] = qualityParam;
                 Statics.LogHelper.Instance.SLog("Function: Kodak:PrintImage - Status: Reading Image");
-                Image img = Image.FromFile(filePath);
+                img = Image.FromFile(filePath);
                 BITMAPFILEHEADER tBIMAPFILEHEADER;
                 BITMAPINFOHEADER tBIMAPINFOHEADER;
                 Byte[] b;
@@ -145,6 +147,12 @@ namespace Sunshine_v5.Utilities.Kodak
                     Statics.LogHelper.Instance.SLog("Function: PrintImage - Status: Printing");
                     EKSendImagePrintResult nRetValue = EKHelper.EKSendImagePrint(PParam, tConvBandImgParam, IEParam, false, null, NumJobId, IdInfo);
                     NumJobId++;
+                    if (nRetValue.ErrorCode != Printer305Lib.Enums.ErrorCode.Error_NoError)
+                    {
+                        Statics.LogHelper.Instance.SLog("Function: PrintImage - Status: Return 4 - " + nRetValue.ErrorCode);
+                        EKHelper.EKPrintOutorClear(0);
+                        return false;
+                    }
                 }
 
                 Statics.LogHelper.Instance.SLog("Function: PrintImage - Status: EKPrintOutorClear");
@@ -157,6 +165,10 @@ namespace Sunshine_v5.Utilities.Kodak
                 Statics.LogHelper.Instance.SLog("Function: PrintImage - Status: Exception - Information: " + ex.Message);
                 EKHelper.EKPrintOutorClear(0);
                 return false;
+            }
+            finally
+            {
+                img?.Dispose();
             }
         }
 

@@ -416,6 +416,7 @@ namespace Sunshine_v5.Utilities.Validator
                 m_cmd.CommandDataLength = 1;
                 m_NoteHeld = false;
                 bool end = false;
+                bool rejected = false;
 
                 if (!SendCommand()) return false;
 
@@ -450,7 +451,9 @@ namespace Sunshine_v5.Utilities.Validator
                         case 0xED:
                             break;
                         case 0xEC:
-                            QueryRejection();
+                            // The query reuses m_cmd, so it is sent after the loop, once the
+                            // later events of this reply are read.
+                            rejected = true;
                             break;
                         case 0xCC:
                             break;
@@ -472,7 +475,7 @@ namespace Sunshine_v5.Utilities.Validator
                         case 0xE7:
                             Statics.LogHelper.Instance.Add(new Models.LogModel() { Type = Enums.LOG_TYPE.VALIDATOR_ERROR, Message = "NV9-Hazne dolu", Suspend = true, Telegram = true });
                             // Returns at once, so any remaining events are skipped and a pending
-                            // Reset is not sent.
+                            // Reset or rejection query is not sent.
                             return false;
                         case 0xE1:
                             i++;
@@ -495,6 +498,7 @@ namespace Sunshine_v5.Utilities.Validator
                             break;
                     }
                 }
+                if (rejected) QueryRejection();
                 if (end) Reset();
             }
 
