@@ -22,6 +22,7 @@ namespace Sunshine_v5.Managers
         private static readonly Lazy<QRManager> lazy = new Lazy<QRManager>(() => new QRManager());
 
         private QR_STATUS_TYPE _qrStatusType;
+        private int _poll;
         public QR_STATUS_TYPE QrStatusType
         {
             set
@@ -34,11 +35,12 @@ namespace Sunshine_v5.Managers
                         // wait.
                         CameraManager.Instance.Captureds.Clear();
                         // Each WAIT starts a poll that runs once per second. It ends after the
-                        // first existing file is added and the flow advances, or when the status
-                        // is no longer WAIT at the next check.
+                        // first existing file is added and the flow advances, when the status
+                        // is no longer WAIT at the next check, or when a later WAIT started its own.
+                        int poll = ++_poll;
                         Task.Run(() =>
                         {
-                            while (_qrStatusType == QR_STATUS_TYPE.WAIT)
+                            while (_qrStatusType == QR_STATUS_TYPE.WAIT && poll == _poll)
                             {
                                 string qr_result = QRService.Check();
                                 // A path from Check counts only if the file exists on disk;
