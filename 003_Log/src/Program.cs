@@ -125,6 +125,25 @@ namespace Log
         }
 
         /// <summary>
+        /// Uploads one local row. A row whose price, menu or time is not a number (or does not fit
+        /// its SQL type) can never be sent: it is reported under the callback's name and skipped, so
+        /// the rows after it still go up. Other failures end the run as before.
+        /// </summary>
+        static void SendRow(String callback, Action send)
+        {
+            try
+            {
+                send();
+            }
+            catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException)
+            {
+                Console.WriteLine(ex.Message);
+
+                SendReport(callback + ":" + ex.Message);
+            }
+        }
+
+        /// <summary>
         /// Every accounting callback follows the same pattern. The upload runs inside try, and any
         /// exception is written to the console and reported to the database with the callback name
         /// as a prefix. Rows uploaded before the failure stay uploaded.
@@ -517,7 +536,7 @@ namespace Log
         /// <summary>
         /// Inserts one row. The values are passed as strings, and SqlClient converts them to the
         /// declared SQL types when the command runs. Text that is not numeric in iPrice,
-        /// iSelectedMenu or UnixTime throws; the sender reports that row and goes on with the next.
+        /// iSelectedMenu or UnixTime throws; SendRow reports that row and the run goes on.
         /// </summary>
         static void AddValidatorAccountingLog(DataRow row)
         {
@@ -564,39 +583,22 @@ namespace Log
 
                 foreach (DataRow row in temp.Rows)
                 {
-                    try
+                    // A row whose time equals the server's last time is skipped too. A second
+                    // local record with exactly the same second as the last uploaded one is never
+                    // sent.
+                    SendRow("ValidatorTimerCallback", () =>
                     {
-                        // A row whose time equals the server's last time is skipped too. A second
-                        // local record with exactly the same second as the last uploaded one is never
-                        // sent.
                         if (Convert.ToInt64(row["UnixTime"]) <= Convert.ToInt64(last.Rows[0]["UnixTime"]))
-                            continue;
+                            return;
 
                         AddValidatorAccountingLog(row);
-                    }
-                    catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException)
-                    {
-                        Console.WriteLine(ex.Message);
-
-                        SendReport("ValidatorTimerCallback:" + ex.Message);
-                    }
+                    });
                 }
             }
             else
             {
                 foreach (DataRow row in GetValidatorAccountingLog().Rows)
-                {
-                    try
-                    {
-                        AddValidatorAccountingLog(row);
-                    }
-                    catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException)
-                    {
-                        Console.WriteLine(ex.Message);
-
-                        SendReport("ValidatorTimerCallback:" + ex.Message);
-                    }
-                }
+                    SendRow("ValidatorTimerCallback", () => AddValidatorAccountingLog(row));
             }
         }
 
@@ -694,36 +696,19 @@ namespace Log
 
                 foreach (DataRow row in temp.Rows)
                 {
-                    try
+                    SendRow("BarcodeTimerCallback", () =>
                     {
                         if (Convert.ToInt64(row["UnixTime"]) <= Convert.ToInt64(last.Rows[0]["UnixTime"]))
-                            continue;
+                            return;
 
                         AddBarcodeAccountingLog(row);
-                    }
-                    catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException)
-                    {
-                        Console.WriteLine(ex.Message);
-
-                        SendReport("BarcodeTimerCallback:" + ex.Message);
-                    }
+                    });
                 }
             }
             else
             {
                 foreach (DataRow row in GetBarcodeAccountingLog().Rows)
-                {
-                    try
-                    {
-                        AddBarcodeAccountingLog(row);
-                    }
-                    catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException)
-                    {
-                        Console.WriteLine(ex.Message);
-
-                        SendReport("BarcodeTimerCallback:" + ex.Message);
-                    }
-                }
+                    SendRow("BarcodeTimerCallback", () => AddBarcodeAccountingLog(row));
             }
         }
 
@@ -850,36 +835,19 @@ namespace Log
 
                 foreach (DataRow row in temp.Rows)
                 {
-                    try
+                    SendRow("CreditCardTimerCallback", () =>
                     {
                         if (Convert.ToInt64(row["UnixTime"]) <= Convert.ToInt64(last.Rows[0]["UnixTime"]))
-                            continue;
+                            return;
 
                         AddCreditCardAccountingLog(row);
-                    }
-                    catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException)
-                    {
-                        Console.WriteLine(ex.Message);
-
-                        SendReport("CreditCardTimerCallback:" + ex.Message);
-                    }
+                    });
                 }
             }
             else
             {
                 foreach (DataRow row in GetCreditCardAccountingLog().Rows)
-                {
-                    try
-                    {
-                        AddCreditCardAccountingLog(row);
-                    }
-                    catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException)
-                    {
-                        Console.WriteLine(ex.Message);
-
-                        SendReport("CreditCardTimerCallback:" + ex.Message);
-                    }
-                }
+                    SendRow("CreditCardTimerCallback", () => AddCreditCardAccountingLog(row));
             }
         }
         
@@ -975,36 +943,19 @@ namespace Log
 
                 foreach (DataRow row in temp.Rows)
                 {
-                    try
+                    SendRow("GatewayTimerCallback", () =>
                     {
                         if (Convert.ToInt64(row["UnixTime"]) <= Convert.ToInt64(last.Rows[0]["UnixTime"]))
-                            continue;
+                            return;
 
                         AddGatewayAccountingLog(row);
-                    }
-                    catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException)
-                    {
-                        Console.WriteLine(ex.Message);
-
-                        SendReport("GatewayTimerCallback:" + ex.Message);
-                    }
+                    });
                 }
             }
             else
             {
                 foreach (DataRow row in GetGatewayAccountingLog().Rows)
-                {
-                    try
-                    {
-                        AddGatewayAccountingLog(row);
-                    }
-                    catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException)
-                    {
-                        Console.WriteLine(ex.Message);
-
-                        SendReport("GatewayTimerCallback:" + ex.Message);
-                    }
-                }
+                    SendRow("GatewayTimerCallback", () => AddGatewayAccountingLog(row));
             }
         }
 
@@ -1100,36 +1051,19 @@ namespace Log
 
                 foreach (DataRow row in temp.Rows)
                 {
-                    try
+                    SendRow("FreepassTimerCallback", () =>
                     {
                         if (Convert.ToInt64(row["UnixTime"]) <= Convert.ToInt64(last.Rows[0]["UnixTime"]))
-                            continue;
+                            return;
 
                         AddFreepassAccountingLog(row);
-                    }
-                    catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException)
-                    {
-                        Console.WriteLine(ex.Message);
-
-                        SendReport("FreepassTimerCallback:" + ex.Message);
-                    }
+                    });
                 }
             }
             else
             {
                 foreach (DataRow row in GetFreepassAccountingLog().Rows)
-                {
-                    try
-                    {
-                        AddFreepassAccountingLog(row);
-                    }
-                    catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException)
-                    {
-                        Console.WriteLine(ex.Message);
-
-                        SendReport("FreepassTimerCallback:" + ex.Message);
-                    }
-                }
+                    SendRow("FreepassTimerCallback", () => AddFreepassAccountingLog(row));
             }
         }
 
@@ -1224,36 +1158,19 @@ namespace Log
 
                 foreach (DataRow row in temp.Rows)
                 {
-                    try
+                    SendRow("CampainTimerCallback", () =>
                     {
                         if (Convert.ToInt64(row["UnixTime"]) <= Convert.ToInt64(last.Rows[0]["UnixTime"]))
-                            continue;
+                            return;
 
                         AddCampainAccountingLog(row);
-                    }
-                    catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException)
-                    {
-                        Console.WriteLine(ex.Message);
-
-                        SendReport("CampainTimerCallback:" + ex.Message);
-                    }
+                    });
                 }
             }
             else
             {
                 foreach (DataRow row in GetCampainAccountingLog().Rows)
-                {
-                    try
-                    {
-                        AddCampainAccountingLog(row);
-                    }
-                    catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException)
-                    {
-                        Console.WriteLine(ex.Message);
-
-                        SendReport("CampainTimerCallback:" + ex.Message);
-                    }
-                }
+                    SendRow("CampainTimerCallback", () => AddCampainAccountingLog(row));
             }
         }
 
@@ -1345,36 +1262,19 @@ namespace Log
 
                 foreach (DataRow row in temp.Rows)
                 {
-                    try
+                    SendRow("BiometricCountryUsageTimerCallback", () =>
                     {
                         if (Convert.ToInt64(row["UnixTime"]) <= Convert.ToInt64(last.Rows[0]["UnixTime"]))
-                            continue;
+                            return;
 
                         AddBiometricCountryUsageLog(row);
-                    }
-                    catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException)
-                    {
-                        Console.WriteLine(ex.Message);
-
-                        SendReport("BiometricCountryUsageTimerCallback:" + ex.Message);
-                    }
+                    });
                 }
             }
             else
             {
                 foreach (DataRow row in GetBiometricCountryUsageLog().Rows)
-                {
-                    try
-                    {
-                        AddBiometricCountryUsageLog(row);
-                    }
-                    catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException)
-                    {
-                        Console.WriteLine(ex.Message);
-
-                        SendReport("BiometricCountryUsageTimerCallback:" + ex.Message);
-                    }
-                }
+                    SendRow("BiometricCountryUsageTimerCallback", () => AddBiometricCountryUsageLog(row));
             }
         }
 
