@@ -115,9 +115,8 @@ namespace Start.Statics
                         Data["DEKUPE"][code.Country + "_" + "Vesikalık"] = code.VesCode;
                     }
 
-                    // The file is emptied only now, so a failure above leaves it as it was. All
-                    // sections are written in this single call at the end.
-                    File.WriteAllText(Paths.SettingsIniPath, string.Empty);
+                    // All sections are written in this single call at the end; it replaces the
+                    // whole file, so a failure above leaves the file as it was.
                     Parser.WriteFile(Paths.SettingsIniPath, Data);
                 }
             }

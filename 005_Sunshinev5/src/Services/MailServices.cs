@@ -4,7 +4,6 @@ using Sunshine_v5.Models;
 using Sunshine_v5.Statics;
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Configuration;
 using System.Net;
 using System.Net.Mail;
