@@ -24,7 +24,7 @@ namespace ExeHelper
 			// The match is case-sensitive on the name without ".exe", and only the first match is
 			// returned. GetProcessesByName skips processes that end while the list is read (under
 			// Mono reading their name would throw).
-			return Process.GetProcessesByName(name).FirstOrDefault((Process p) => p.ProcessName.Equals(name));
+			return Process.GetProcessesByName(name).FirstOrDefault(p => p.ProcessName.Equals(name));
 		}
 
 		public static void KillProcess(string processName)
@@ -57,8 +57,7 @@ namespace ExeHelper
 		{
 			Process currentProcess = Process.GetCurrentProcess();
 			Process[] processesByName = Process.GetProcessesByName(currentProcess.ProcessName);
-			Process[] array = processesByName;
-			foreach (Process process in array)
+			foreach (Process process in processesByName)
 			{
 				// Matching the full executable path means a same-named program started from
 				// another folder is not treated as a duplicate. Reading MainModule can throw for
