@@ -87,12 +87,12 @@ namespace Sunshine_v5.Services
                 // gateway_type at 0 and ends in the final else, which returns false without
                 // logging. A null setting converts to 0. A non-numeric setting throws, and the
                 // outer catch handles it.
-                if (MenuManager.Instance.SelectedMenu.Id == 1) gateway_type = Convert.ToInt32(Setting.Instance.GetValue("Funny_Gateway_Type", "AYARLAR"));
-                if (MenuManager.Instance.SelectedMenu.Id == 2) gateway_type = Convert.ToInt32(Setting.Instance.GetValue("Bio_Gateway_Type", "AYARLAR"));
-                if (MenuManager.Instance.SelectedMenu.Id == 3) gateway_type = Convert.ToInt32(Setting.Instance.GetValue("Phone_Gateway_Type", "AYARLAR"));
-                if (MenuManager.Instance.SelectedMenu.Id == 5) gateway_type = Convert.ToInt32(Setting.Instance.GetValue("Fotoroll_Gateway_Type", "AYARLAR"));
-                if (MenuManager.Instance.SelectedMenu.Id == 6) gateway_type = Convert.ToInt32(Setting.Instance.GetValue("Filmark_Gateway_Type", "AYARLAR"));
-                if (MenuManager.Instance.SelectedMenu.Id == 7) gateway_type = Convert.ToInt32(Setting.Instance.GetValue("Postcard_Gateway_Type", "AYARLAR"));
+                if (MenuManager.Instance.SelectedMenu.Id == (int)MenuType.POLOCARD) gateway_type = Convert.ToInt32(Setting.Instance.GetValue("Funny_Gateway_Type", "AYARLAR"));
+                if (MenuManager.Instance.SelectedMenu.Id == (int)MenuType.BIOMETRIC) gateway_type = Convert.ToInt32(Setting.Instance.GetValue("Bio_Gateway_Type", "AYARLAR"));
+                if (MenuManager.Instance.SelectedMenu.Id == (int)MenuType.PHONE) gateway_type = Convert.ToInt32(Setting.Instance.GetValue("Phone_Gateway_Type", "AYARLAR"));
+                if (MenuManager.Instance.SelectedMenu.Id == (int)MenuType.FOTOROLL) gateway_type = Convert.ToInt32(Setting.Instance.GetValue("Fotoroll_Gateway_Type", "AYARLAR"));
+                if (MenuManager.Instance.SelectedMenu.Id == (int)MenuType.FILMARK) gateway_type = Convert.ToInt32(Setting.Instance.GetValue("Filmark_Gateway_Type", "AYARLAR"));
+                if (MenuManager.Instance.SelectedMenu.Id == (int)MenuType.POSTCARD) gateway_type = Convert.ToInt32(Setting.Instance.GetValue("Postcard_Gateway_Type", "AYARLAR"));
 
                 if (gateway_type == 1) //3fc10 api check
                 {
