@@ -24,15 +24,15 @@ namespace Sunshine_v5.Managers
         {
             // The "Fotomatik" theme has its own menu images, and "Vize" its own biometric one.
             string theme = Get("Theme");
-            bool f = theme == "Fotomatik";
+            bool fotomatik = theme == "Fotomatik";
 
-            Add(MenuType.POLOCARD, "Funny", "Funny_", f ? Paths.FotomatikFunnyMenuImagePath : Paths.VelvalinPolocardMenuImagePath, Paths.Funny1PaperImagePath, Paths.Funny2PaperImagePath, Paths.Funny3PaperImagePath);
-            Add(MenuType.BIOMETRIC, "Biometric", "Bio_", theme == "Vize" ? Paths.VisaBiometricMenuImagePath : f ? Paths.FotomatikBiometricMenuImagePath : Paths.VelvalinBiometricMenuImagePath, Paths.Biometric1PaperImagePath, Paths.Biometric2PaperImagePath, Paths.Biometric3PaperImagePath);
-            Add(MenuType.PHONE, "Phone", "Phone_", f ? Paths.FotomatikPhoneMenuImagePath : Paths.VelvalinPhoneMenuImagePath, Paths.Phone1PaperImagePath, Paths.Phone2PaperImagePath, Paths.Phone3PaperImagePath);
-            Add(MenuType.FOTOROLL, "Fotoroll", "Fotoroll_", f ? Paths.FotomatikFotorollMenuImagePath : Paths.VelvalinFotorollMenuImagePath, Paths.Fotoroll1PaperImagePath, Paths.Fotoroll2PaperImagePath, Paths.Fotoroll3PaperImagePath);
-            Add(MenuType.FILMARK, "Filmark", "Filmark_", f ? Paths.FotomatikFilmarkMenuImagePath : Paths.VelvalinFilmarkMenuImagePath, Paths.Filmark1PaperImagePath, Paths.Filmark2PaperImagePath, Paths.Filmark3PaperImagePath);
-            Add(MenuType.POSTCARD, "Postcard", "Postcard_", f ? Paths.FotomatikPostcardMenuImagePath : Paths.VelvalinPostcardMenuImagePath, Paths.Postcard1PaperImagePath, Paths.Postcard2PaperImagePath, Paths.Postcard3PaperImagePath);
-            Add(MenuType.FREEONE, "FreeOne", "FreeOne_", f ? Paths.FotomatikFreeOneMenuImagePath : Paths.VelvalinFreeOneMenuImagePath, null, null, null);
+            Add(MenuType.POLOCARD, "Funny", "Funny_", fotomatik ? Paths.FotomatikFunnyMenuImagePath : Paths.VelvalinPolocardMenuImagePath, Paths.Funny1PaperImagePath, Paths.Funny2PaperImagePath, Paths.Funny3PaperImagePath);
+            Add(MenuType.BIOMETRIC, "Biometric", "Bio_", theme == "Vize" ? Paths.VisaBiometricMenuImagePath : fotomatik ? Paths.FotomatikBiometricMenuImagePath : Paths.VelvalinBiometricMenuImagePath, Paths.Biometric1PaperImagePath, Paths.Biometric2PaperImagePath, Paths.Biometric3PaperImagePath);
+            Add(MenuType.PHONE, "Phone", "Phone_", fotomatik ? Paths.FotomatikPhoneMenuImagePath : Paths.VelvalinPhoneMenuImagePath, Paths.Phone1PaperImagePath, Paths.Phone2PaperImagePath, Paths.Phone3PaperImagePath);
+            Add(MenuType.FOTOROLL, "Fotoroll", "Fotoroll_", fotomatik ? Paths.FotomatikFotorollMenuImagePath : Paths.VelvalinFotorollMenuImagePath, Paths.Fotoroll1PaperImagePath, Paths.Fotoroll2PaperImagePath, Paths.Fotoroll3PaperImagePath);
+            Add(MenuType.FILMARK, "Filmark", "Filmark_", fotomatik ? Paths.FotomatikFilmarkMenuImagePath : Paths.VelvalinFilmarkMenuImagePath, Paths.Filmark1PaperImagePath, Paths.Filmark2PaperImagePath, Paths.Filmark3PaperImagePath);
+            Add(MenuType.POSTCARD, "Postcard", "Postcard_", fotomatik ? Paths.FotomatikPostcardMenuImagePath : Paths.VelvalinPostcardMenuImagePath, Paths.Postcard1PaperImagePath, Paths.Postcard2PaperImagePath, Paths.Postcard3PaperImagePath);
+            Add(MenuType.FREEONE, "FreeOne", "FreeOne_", fotomatik ? Paths.FotomatikFreeOneMenuImagePath : Paths.VelvalinFreeOneMenuImagePath, null, null, null);
         }
 
         private static string Get(string key) => Setting.Instance.GetValue(key, "AYARLAR");
