@@ -76,28 +76,28 @@ namespace Sunshine_v5
             {
                 // Paths are built from the current working directory, not from the executable's
                 // folder. Two rules with the same name cover outbound and inbound traffic.
-                IFirewallRule inrule = FirewallManager.Instance.CreateApplicationRule("sunshine-v5",
-                            FirewallAction.Allow, System.IO.Path.Combine(Directory.GetCurrentDirectory(), Const.Paths.SunshineEXE));
-                inrule.Direction = FirewallDirection.Outbound;
-                FirewallManager.Instance.Rules.Add(inrule);
-
                 IFirewallRule outrule = FirewallManager.Instance.CreateApplicationRule("sunshine-v5",
-                             FirewallAction.Allow, System.IO.Path.Combine(Directory.GetCurrentDirectory(), Const.Paths.SunshineEXE));
-                outrule.Direction = FirewallDirection.Inbound;
+                            FirewallAction.Allow, System.IO.Path.Combine(Directory.GetCurrentDirectory(), Const.Paths.SunshineEXE));
+                outrule.Direction = FirewallDirection.Outbound;
                 FirewallManager.Instance.Rules.Add(outrule);
+
+                IFirewallRule inrule = FirewallManager.Instance.CreateApplicationRule("sunshine-v5",
+                             FirewallAction.Allow, System.IO.Path.Combine(Directory.GetCurrentDirectory(), Const.Paths.SunshineEXE));
+                inrule.Direction = FirewallDirection.Inbound;
+                FirewallManager.Instance.Rules.Add(inrule);
             }
 
             if (wfhrules.FirstOrDefault(a => a.Name == "server") == null)
             {
-                IFirewallRule inserverrule = FirewallManager.Instance.CreateApplicationRule("server",
-                            FirewallAction.Allow, System.IO.Path.Combine(Directory.GetCurrentDirectory(), System.IO.Path.Combine(Const.Paths.Server, Const.Paths.ServerEXE)));
-                inserverrule.Direction = FirewallDirection.Outbound;
-                FirewallManager.Instance.Rules.Add(inserverrule);
-
                 IFirewallRule outserverrule = FirewallManager.Instance.CreateApplicationRule("server",
-                             FirewallAction.Allow, System.IO.Path.Combine(Directory.GetCurrentDirectory(), System.IO.Path.Combine(Const.Paths.Server, Const.Paths.ServerEXE)));
-                outserverrule.Direction = FirewallDirection.Inbound;
+                            FirewallAction.Allow, System.IO.Path.Combine(Directory.GetCurrentDirectory(), System.IO.Path.Combine(Const.Paths.Server, Const.Paths.ServerEXE)));
+                outserverrule.Direction = FirewallDirection.Outbound;
                 FirewallManager.Instance.Rules.Add(outserverrule);
+
+                IFirewallRule inserverrule = FirewallManager.Instance.CreateApplicationRule("server",
+                             FirewallAction.Allow, System.IO.Path.Combine(Directory.GetCurrentDirectory(), System.IO.Path.Combine(Const.Paths.Server, Const.Paths.ServerEXE)));
+                inserverrule.Direction = FirewallDirection.Inbound;
+                FirewallManager.Instance.Rules.Add(inserverrule);
             }
         }
     }
