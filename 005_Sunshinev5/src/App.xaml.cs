@@ -47,21 +47,21 @@ namespace Sunshine_v5
 
         public void CheckOnnx()
         {
-           string documentsFolderPath =  System.IO.Path.Combine(System.Environment
+           string u2netFolderPath =  System.IO.Path.Combine(System.Environment
                                     .GetFolderPath(System.Environment
                                         .SpecialFolder.UserProfile), ".u2net");
 
-            if (!Directory.Exists(documentsFolderPath))
-                Directory.CreateDirectory(documentsFolderPath);
+            if (!Directory.Exists(u2netFolderPath))
+                Directory.CreateDirectory(u2netFolderPath);
 
             var localPathOnnxHuman = Const.Paths.U2Net_Human_Onnx;
-            var destinationPathOnnxHuman = documentsFolderPath+ @"\" + Path.GetFileName(localPathOnnxHuman);
+            var destinationPathOnnxHuman = u2netFolderPath+ @"\" + Path.GetFileName(localPathOnnxHuman);
           
             // Overwrites on every start, so the profile copy always matches the file shipped with
             // the app. A missing source file throws.
             File.Copy(localPathOnnxHuman, destinationPathOnnxHuman, true);
             var localPathOnnx = Const.Paths.U2Net_Onnx;
-            var destinationPathOnnx = documentsFolderPath + @"\" + Path.GetFileName(localPathOnnx);
+            var destinationPathOnnx = u2netFolderPath + @"\" + Path.GetFileName(localPathOnnx);
 
             File.Copy(localPathOnnx, destinationPathOnnx, true);
         }
