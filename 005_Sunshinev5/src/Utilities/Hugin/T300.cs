@@ -210,7 +210,7 @@ namespace Sunshine_v5.Utilities.Hugin
         /// </summary>
         public byte[] StringToByteArray(string hex)
         {
-            return Enumerable.Range(0, hex.Length).Where((int x) => x % 2 == 0).Select((int x) => Convert.ToByte(hex.Substring(x, 2), 16)).ToArray();
+            return Enumerable.Range(0, hex.Length).Where(x => x % 2 == 0).Select(x => Convert.ToByte(hex.Substring(x, 2), 16)).ToArray();
         }
 
         /// <summary>
