@@ -225,13 +225,13 @@ namespace Sunshine_v5.Utilities.Hugin
                 {
                     return;
                 }
-                byte[] array = new byte[1]
+                byte[] bytes = new byte[1]
                 {
                     4
                 };
                 try
                 {
-                    this.ClientStream.Write(array, 0, array.Length);
+                    this.ClientStream.Write(bytes, 0, bytes.Length);
                     // Counter advances only after a successful write; a failed write leaves it
                     // unchanged.
                     this.Counter = checked(this.Counter + 1);
@@ -279,9 +279,9 @@ namespace Sunshine_v5.Utilities.Hugin
                 msg_FF8A7C = msg_FF8A7C.Replace("#sira", this.Counter.ToString().PadLeft(6, '0'));
                 // The amount field is declared as six bytes (DFEE0E06), hence 12 digits. For price
                 // "15": 15 × 100 = 1500, which becomes "000000001500"; "15.5" becomes 1550.
-                string text = decimal.ToInt64(decimal.Parse(price) * 100m).ToString()
+                string amount = decimal.ToInt64(decimal.Parse(price) * 100m).ToString()
                     .PadLeft(12, '0');
-                msg_FF8A7C = msg_FF8A7C + text + "DFEE0D0102DFED0900DFEE3609FFFFFFFFFFFFFFFFFF";
+                msg_FF8A7C = msg_FF8A7C + amount + "DFEE0D0102DFED0900DFEE3609FFFFFFFFFFFFFFFFFF";
                 // The length byte counts bytes, so the number of hex characters is halved.
                 decimal length = Convert.ToDecimal(msg_FF8A7C.Length) / 2m;
                 string nLength = Translate.DecimalToHex(length);
