@@ -244,11 +244,11 @@ namespace Sunshine_v5.Utilities.Hugin
                     });
                 }
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
                 this.ExceptionHandler?.Invoke(this, new ExceptionModel
                 {
-                    Exception = ex2.Message
+                    Exception = ex.Message
                 });
             }
         }
@@ -303,11 +303,11 @@ namespace Sunshine_v5.Utilities.Hugin
                     });
                 }
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
                 this.ExceptionHandler?.Invoke(this, new ExceptionModel
                 {
-                    Exception = ex2.Message
+                    Exception = ex.Message
                 });
             }
         }
@@ -748,25 +748,25 @@ namespace Sunshine_v5.Utilities.Hugin
                                             this.ClientStream.Write(bytes, 0, bytes.Length);
                                             this.Counter = checked(this.Counter + 1);
                                         }
-                                        catch (IOException ex3)
+                                        catch (IOException ex)
                                         {
                                             this.ExceptionHandler?.Invoke(this, new ExceptionModel
                                             {
-                                                Exception = ex3.Message
+                                                Exception = ex.Message
                                             });
                                         }
-                                        catch (SystemException ex4)
+                                        catch (SystemException ex)
                                         {
                                             this.ExceptionHandler?.Invoke(this, new ExceptionModel
                                             {
-                                                Exception = ex4.Message
+                                                Exception = ex.Message
                                             });
                                         }
-                                        catch (Exception ex5)
+                                        catch (Exception ex)
                                         {
                                             this.ExceptionHandler?.Invoke(this, new ExceptionModel
                                             {
-                                                Exception = ex5.Message
+                                                Exception = ex.Message
                                             });
                                         }
                                     }
@@ -789,18 +789,18 @@ namespace Sunshine_v5.Utilities.Hugin
                                             this.ClientStream.Write(bytes, 0, bytes.Length);
                                             this.Counter = checked(this.Counter + 1);
                                         }
-                                        catch (IOException ex3)
+                                        catch (IOException ex)
                                         {
                                             this.ExceptionHandler?.Invoke(this, new ExceptionModel
                                             {
-                                                Exception = ex3.Message
+                                                Exception = ex.Message
                                             });
                                         }
-                                        catch (SystemException ex4)
+                                        catch (SystemException ex)
                                         {
                                             this.ExceptionHandler?.Invoke(this, new ExceptionModel
                                             {
-                                                Exception = ex4.Message
+                                                Exception = ex.Message
                                             });
                                         }
                                     }
@@ -915,25 +915,25 @@ namespace Sunshine_v5.Utilities.Hugin
                                         this.ClientStream.Write(bytes, 0, bytes.Length);
                                         this.Counter = checked(this.Counter + 1);
                                     }
-                                    catch (IOException ex5)
+                                    catch (IOException ex)
                                     {
                                         this.ExceptionHandler?.Invoke(this, new ExceptionModel
                                         {
-                                            Exception = ex5.Message
+                                            Exception = ex.Message
                                         });
                                     }
-                                    catch (SystemException ex6)
+                                    catch (SystemException ex)
                                     {
                                         this.ExceptionHandler?.Invoke(this, new ExceptionModel
                                         {
-                                            Exception = ex6.Message
+                                            Exception = ex.Message
                                         });
                                     }
-                                    catch (Exception ex7)
+                                    catch (Exception ex)
                                     {
                                         this.ExceptionHandler?.Invoke(this, new ExceptionModel
                                         {
-                                            Exception = ex7.Message
+                                            Exception = ex.Message
                                         });
                                     }
                                 }
