@@ -9,7 +9,6 @@ using System.Net;
 using System.Security.Cryptography;
 using System.Threading;
 using static System.Net.Mime.MediaTypeNames;
-using clr = System.Text;
 using System.Threading.Tasks;
 using System.Timers;
 
