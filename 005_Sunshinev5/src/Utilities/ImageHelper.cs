@@ -882,9 +882,9 @@ namespace Sunshine_v5.Utilities
         public static Bitmap Angle(Bitmap bmpSrc, float theta)
         {
             Matrix mRotate = new Matrix();
-            // The halves use integer division before the cast, so odd sizes are off by half a
+            // The halves use integer division before float math, so odd sizes are off by half a
             // pixel.
-            mRotate.Translate((float)(bmpSrc.Width / -2), (float)(bmpSrc.Height / -2), MatrixOrder.Append);
+            mRotate.Translate(bmpSrc.Width / -2, bmpSrc.Height / -2, MatrixOrder.Append);
             mRotate.RotateAt(theta, new Point(0, 0), MatrixOrder.Append);
             using (GraphicsPath gp = new GraphicsPath())
             {
@@ -900,7 +900,7 @@ namespace Sunshine_v5.Utilities
                     Matrix mDest = new Matrix();
                     // Moving the origin to the canvas centre puts the centred, rotated points back
                     // inside the new bitmap.
-                    mDest.Translate((float)(bmpDest.Width / 2), (float)(bmpDest.Height / 2), MatrixOrder.Append);
+                    mDest.Translate(bmpDest.Width / 2, bmpDest.Height / 2, MatrixOrder.Append);
                     gDest.Transform = mDest;
                     gDest.DrawImage(bmpSrc, pts);
                     return bmpDest;
