@@ -9,7 +9,6 @@ using System.Net;
 using System.Security.Cryptography;
 using System.Threading;
 using static System.Net.Mime.MediaTypeNames;
-using clr = System.Text;
 using System.Threading.Tasks;
 using System.Timers;
 
@@ -210,7 +209,7 @@ namespace Sunshine_v5.Utilities.Hugin
         /// </summary>
         public byte[] StringToByteArray(string hex)
         {
-            return Enumerable.Range(0, hex.Length).Where((int x) => x % 2 == 0).Select((int x) => Convert.ToByte(hex.Substring(x, 2), 16)).ToArray();
+            return Enumerable.Range(0, hex.Length).Where(x => x % 2 == 0).Select(x => Convert.ToByte(hex.Substring(x, 2), 16)).ToArray();
         }
 
         /// <summary>
@@ -225,13 +224,13 @@ namespace Sunshine_v5.Utilities.Hugin
                 {
                     return;
                 }
-                byte[] array = new byte[1]
+                byte[] bytes = new byte[1]
                 {
                     4
                 };
                 try
                 {
-                    this.ClientStream.Write(array, 0, array.Length);
+                    this.ClientStream.Write(bytes, 0, bytes.Length);
                     // Counter advances only after a successful write; a failed write leaves it
                     // unchanged.
                     this.Counter = checked(this.Counter + 1);
@@ -244,11 +243,11 @@ namespace Sunshine_v5.Utilities.Hugin
                     });
                 }
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
                 this.ExceptionHandler?.Invoke(this, new ExceptionModel
                 {
-                    Exception = ex2.Message
+                    Exception = ex.Message
                 });
             }
         }
@@ -279,9 +278,9 @@ namespace Sunshine_v5.Utilities.Hugin
                 msg_FF8A7C = msg_FF8A7C.Replace("#sira", this.Counter.ToString().PadLeft(6, '0'));
                 // The amount field is declared as six bytes (DFEE0E06), hence 12 digits. For price
                 // "15": 15 × 100 = 1500, which becomes "000000001500"; "15.5" becomes 1550.
-                string text = decimal.ToInt64(decimal.Parse(price) * 100m).ToString()
+                string amount = decimal.ToInt64(decimal.Parse(price) * 100m).ToString()
                     .PadLeft(12, '0');
-                msg_FF8A7C = msg_FF8A7C + text + "DFEE0D0102DFED0900DFEE3609FFFFFFFFFFFFFFFFFF";
+                msg_FF8A7C = msg_FF8A7C + amount + "DFEE0D0102DFED0900DFEE3609FFFFFFFFFFFFFFFFFF";
                 // The length byte counts bytes, so the number of hex characters is halved.
                 decimal length = Convert.ToDecimal(msg_FF8A7C.Length) / 2m;
                 string nLength = Translate.DecimalToHex(length);
@@ -303,11 +302,11 @@ namespace Sunshine_v5.Utilities.Hugin
                     });
                 }
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
                 this.ExceptionHandler?.Invoke(this, new ExceptionModel
                 {
-                    Exception = ex2.Message
+                    Exception = ex.Message
                 });
             }
         }
@@ -748,25 +747,25 @@ namespace Sunshine_v5.Utilities.Hugin
                                             this.ClientStream.Write(bytes, 0, bytes.Length);
                                             this.Counter = checked(this.Counter + 1);
                                         }
-                                        catch (IOException ex3)
+                                        catch (IOException ex)
                                         {
                                             this.ExceptionHandler?.Invoke(this, new ExceptionModel
                                             {
-                                                Exception = ex3.Message
+                                                Exception = ex.Message
                                             });
                                         }
-                                        catch (SystemException ex4)
+                                        catch (SystemException ex)
                                         {
                                             this.ExceptionHandler?.Invoke(this, new ExceptionModel
                                             {
-                                                Exception = ex4.Message
+                                                Exception = ex.Message
                                             });
                                         }
-                                        catch (Exception ex5)
+                                        catch (Exception ex)
                                         {
                                             this.ExceptionHandler?.Invoke(this, new ExceptionModel
                                             {
-                                                Exception = ex5.Message
+                                                Exception = ex.Message
                                             });
                                         }
                                     }
@@ -789,18 +788,18 @@ namespace Sunshine_v5.Utilities.Hugin
                                             this.ClientStream.Write(bytes, 0, bytes.Length);
                                             this.Counter = checked(this.Counter + 1);
                                         }
-                                        catch (IOException ex3)
+                                        catch (IOException ex)
                                         {
                                             this.ExceptionHandler?.Invoke(this, new ExceptionModel
                                             {
-                                                Exception = ex3.Message
+                                                Exception = ex.Message
                                             });
                                         }
-                                        catch (SystemException ex4)
+                                        catch (SystemException ex)
                                         {
                                             this.ExceptionHandler?.Invoke(this, new ExceptionModel
                                             {
-                                                Exception = ex4.Message
+                                                Exception = ex.Message
                                             });
                                         }
                                     }
@@ -915,25 +914,25 @@ namespace Sunshine_v5.Utilities.Hugin
                                         this.ClientStream.Write(bytes, 0, bytes.Length);
                                         this.Counter = checked(this.Counter + 1);
                                     }
-                                    catch (IOException ex5)
+                                    catch (IOException ex)
                                     {
                                         this.ExceptionHandler?.Invoke(this, new ExceptionModel
                                         {
-                                            Exception = ex5.Message
+                                            Exception = ex.Message
                                         });
                                     }
-                                    catch (SystemException ex6)
+                                    catch (SystemException ex)
                                     {
                                         this.ExceptionHandler?.Invoke(this, new ExceptionModel
                                         {
-                                            Exception = ex6.Message
+                                            Exception = ex.Message
                                         });
                                     }
-                                    catch (Exception ex7)
+                                    catch (Exception ex)
                                     {
                                         this.ExceptionHandler?.Invoke(this, new ExceptionModel
                                         {
-                                            Exception = ex7.Message
+                                            Exception = ex.Message
                                         });
                                     }
                                 }
