@@ -199,7 +199,7 @@ namespace Start
                 // register popup.
                 if (iniData["AYARLAR"]["sDevice"] != null)
                 {
-                    DeviceName = iniData["AYARLAR"]["sDevice"].ToString();
+                    DeviceName = iniData["AYARLAR"]["sDevice"];
                     break;
                 }
                 // ShowDialog blocks until the popup closes; after that the file is read again.

@@ -59,7 +59,7 @@ namespace Start.Statics
 
                         // TB_DEVICE has sDevice, so this also rewrites the key that MainWindow
                         // checks at start-up. A NULL column is written as an empty value.
-                        Data["AYARLAR"][propertyInfo.Name] = (propertyInfo.GetValue(device)?.ToString() ?? string.Empty);
+                        Data["AYARLAR"][propertyInfo.Name] = propertyInfo.GetValue(device)?.ToString() ?? string.Empty;
                     }
 
                     // Only the first group match is used, so a device with several groups gets one
@@ -71,7 +71,7 @@ namespace Start.Statics
                     var group = groupMatch == null ? null :
                         db.TB_GROUP
                         .FirstOrDefault(g => g.iID == groupMatch.iGroupID);
-                    Data["AYARLAR"]["sGroup"] = (group?.sGroup?.ToString() ?? string.Empty);
+                    Data["AYARLAR"]["sGroup"] = group?.sGroup ?? string.Empty;
 
                     var deviceLanguages =
                         db.TB_DEVICE_LANGUAGES
