@@ -8,7 +8,6 @@ using System.Windows.Controls;
 using Start;
 using System.IO;
 using Const;
-using Encoding = System.Text.Encoding;
 
 namespace Start.Statics
 {
